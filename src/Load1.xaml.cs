@@ -291,10 +291,10 @@ namespace Cellular_Beam
         private void genDataGrid(int Row)
         {
             QDataGrid.ColumnWidth = 97;
-            List<ItemAll> items = new List<ItemAll>();
+            List<ItemAllMV> items = new List<ItemAllMV>();
             for (int i = 1; i <= Row; i++)
             {
-                items.Add(new ItemAll(0, 0, 0));
+                items.Add(new ItemAllMV(0, 0, 0));
             }
             QDataGrid.ItemsSource = items;
             QDataGrid.Columns[0].Header = "X(m)";
@@ -307,10 +307,10 @@ namespace Cellular_Beam
         private void genDataGridData(int Row)
         {
             QDataGrid.ColumnWidth = 97;
-            List<ItemAll> items = new List<ItemAll>();
+            List<ItemAllMV> items = new List<ItemAllMV>();
             for (int i = 0; i < Row; i++)
             {
-                items.Add(new ItemAll(XL1[i, 0], XL1[i, 1], XL1[i, 2]));
+                items.Add(new ItemAllMV(XL1[i, 0], XL1[i, 1], XL1[i, 2]));
             }
             QDataGrid.ItemsSource = items;
             QDataGrid.Columns[0].Header = "X(m)";
@@ -422,7 +422,7 @@ namespace Cellular_Beam
             }
             // Copies one row per grid item into XL, in grid order: column 0 is X in metres, 1 is
             // DL and 2 is LL in kN.
-            var items = QDataGrid.ItemsSource as List<ItemAll>;
+            var items = QDataGrid.ItemsSource as List<ItemAllMV>;
             for (int i = 0; i < QDataGrid.Items.Count; i++)
             {
                 double Xm = items[i].Xm;

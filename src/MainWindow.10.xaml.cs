@@ -273,6 +273,21 @@ namespace Cellular_Beam
 
         }
 
+        private bool _contentLoaded;
+        private System.Windows.Controls.Button BProduct, AddNewFile, SaveFile, OpenFile;
+        private System.Windows.Controls.TextBlock BAbout, BHelp;
+        private System.Windows.Controls.RadioButton RCode1, RCode2, RCode3;
+        private System.Windows.Controls.TextBox TLtext;
+        private System.Windows.Controls.RadioButton RSteel1, RSteel2, RSteel3, RSteel4;
+        private System.Windows.Controls.RadioButton RSection1, RSection2;
+        private System.Windows.Controls.RadioButton RLoad1, RLoad2;
+        private System.Windows.Controls.ComboBox CLength;
+        private System.Windows.Controls.RadioButton RLoadMV, RUti;
+        private System.Windows.Controls.Grid SetWH;
+        private System.Windows.Controls.Canvas canGraph;
+        private System.Windows.Controls.TextBlock txtComment1, txtComment2;
+        private System.Windows.Controls.Button BAnalyse, BClose, BExport, BCAD;
+
         /// <summary>
         /// The _contentLoaded flag makes a second call return straight away, so controls are not
         /// recreated and handlers are not attached twice. Each group below becomes one horizontal
@@ -284,52 +299,87 @@ namespace Cellular_Beam
                 return;
             _contentLoaded = true;
 
+            Title = "Cellular Beam";
+            Width = 1280;
+            Height = 900;
+
             Loaded += new RoutedEventHandler(Window_Loaded);
 
             BProduct = new System.Windows.Controls.Button();
+            BProduct.Content = "Project Data";
             BProduct.Click += new RoutedEventHandler(BProduct_Click);
             AddNewFile = new System.Windows.Controls.Button();
+            AddNewFile.Content = "New";
             AddNewFile.Click += new RoutedEventHandler(AddNewFile_Click);
             SaveFile = new System.Windows.Controls.Button();
+            SaveFile.Content = "Save";
             SaveFile.Click += new RoutedEventHandler(SaveFile_Click);
             OpenFile = new System.Windows.Controls.Button();
+            OpenFile.Content = "Open";
             OpenFile.Click += new RoutedEventHandler(OpenFile_Click);
             BAbout = new System.Windows.Controls.TextBlock();
+            BAbout.Text = "About";
             BAbout.MouseDown += new System.Windows.Input.MouseButtonEventHandler(BAbout_MouseDown);
             BHelp = new System.Windows.Controls.TextBlock();
+            BHelp.Text = "Help";
             BHelp.MouseDown += new System.Windows.Input.MouseButtonEventHandler(BHelp_MouseDown);
 
             RCode1 = new System.Windows.Controls.RadioButton();
+            RCode1.Content = "EN 1993";
             RCode1.Click += new RoutedEventHandler(RCode1_Click);
             RCode2 = new System.Windows.Controls.RadioButton();
+            RCode2.Content = "AISC ASD";
             RCode2.Click += new RoutedEventHandler(RCode2_Click);
             RCode3 = new System.Windows.Controls.RadioButton();
+            RCode3.Content = "AISC LRFD";
             RCode3.Click += new RoutedEventHandler(RCode3_Click);
 
+            var spanLabel = new System.Windows.Controls.TextBlock();
+            spanLabel.Text = "Span (m)";
             TLtext = new System.Windows.Controls.TextBox();
+            TLtext.Width = 100;
             TLtext.GotFocus += new RoutedEventHandler(TLtext_GotFocus);
             TLtext.KeyUp += new System.Windows.Input.KeyEventHandler(TLtext_KeyUp);
 
             RSteel1 = new System.Windows.Controls.RadioButton();
+            RSteel1.Content = "SM400";
             RSteel2 = new System.Windows.Controls.RadioButton();
+            RSteel2.Content = "SM520";
             RSteel3 = new System.Windows.Controls.RadioButton();
+            RSteel3.Content = "SM490";
             RSteel4 = new System.Windows.Controls.RadioButton();
+            RSteel4.Content = "SM570";
 
             RSection1 = new System.Windows.Controls.RadioButton();
+            RSection1.Content = "Database Section";
             RSection1.Click += new RoutedEventHandler(RSection1_Click);
             RSection2 = new System.Windows.Controls.RadioButton();
+            RSection2.Content = "User-Defined Section";
             RSection2.Click += new RoutedEventHandler(RSection2_Click);
 
             RLoad1 = new System.Windows.Controls.RadioButton();
+            RLoad1.Content = "Moment/Shear Table";
             RLoad1.Click += new RoutedEventHandler(RLoad1_Click);
             RLoad2 = new System.Windows.Controls.RadioButton();
+            RLoad2.Content = "Loads";
             RLoad2.Click += new RoutedEventHandler(RLoad2_Click);
 
+            var lengthLabel = new System.Windows.Controls.TextBlock();
+            lengthLabel.Text = "Unbraced Length Lb";
             CLength = new System.Windows.Controls.ComboBox();
+            // Input1 compares the chosen text with these eleven entries.
+            foreach (string length in new string[] { "0", "L", "L/2", "L/3", "L/4", "L/5", "L/6", "L/7", "L/8", "L/9", "L/10" })
+            {
+                var item = new System.Windows.Controls.ComboBoxItem();
+                item.Content = length;
+                CLength.Items.Add(item);
+            }
 
             RLoadMV = new System.Windows.Controls.RadioButton();
+            RLoadMV.Content = "Load / M / V";
             RLoadMV.Click += new RoutedEventHandler(RLoadMV_Click);
             RUti = new System.Windows.Controls.RadioButton();
+            RUti.Content = "D/C Ratio";
             RUti.Click += new RoutedEventHandler(RUti_Click);
 
             SetWH = new System.Windows.Controls.Grid();
@@ -340,12 +390,16 @@ namespace Cellular_Beam
             txtComment2 = new System.Windows.Controls.TextBlock();
 
             BAnalyse = new System.Windows.Controls.Button();
+            BAnalyse.Content = "Analyse";
             BAnalyse.Click += new RoutedEventHandler(BAnalyse_Click);
             BClose = new System.Windows.Controls.Button();
+            BClose.Content = "Close Openings";
             BClose.Click += new RoutedEventHandler(BClose_Click);
             BExport = new System.Windows.Controls.Button();
+            BExport.Content = "Report";
             BExport.Click += new RoutedEventHandler(BExport_Click);
             BCAD = new System.Windows.Controls.Button();
+            BCAD.Content = "CAD Sheets";
             BCAD.Click += new RoutedEventHandler(BCAD_Click);
 
             var root = new System.Windows.Controls.StackPanel();
@@ -353,11 +407,11 @@ namespace Cellular_Beam
             {
                 new UIElement[] { BProduct, AddNewFile, SaveFile, OpenFile, BAbout, BHelp },
                 new UIElement[] { RCode1, RCode2, RCode3 },
-                new UIElement[] { TLtext },
+                new UIElement[] { spanLabel, TLtext },
                 new UIElement[] { RSteel1, RSteel2, RSteel3, RSteel4 },
                 new UIElement[] { RSection1, RSection2 },
                 new UIElement[] { RLoad1, RLoad2 },
-                new UIElement[] { CLength },
+                new UIElement[] { lengthLabel, CLength },
                 new UIElement[] { RLoadMV, RUti },
                 new UIElement[] { SetWH },
                 new UIElement[] { txtComment1, txtComment2 },
@@ -372,6 +426,14 @@ namespace Cellular_Beam
                 root.Children.Add(panel);
             }
             Content = root;
+
+            // A new project starts with what new_project_clear selects, and with the load/M/V view.
+            RCode1.IsChecked = true;
+            RSteel2.IsChecked = true;
+            RSection1.IsChecked = true;
+            RLoad1.IsChecked = true;
+            CLength.SelectedIndex = 10;
+            RLoadMV.IsChecked = true;
         }
     }
 

@@ -9,7 +9,6 @@ using Microsoft.Reporting.WinForms;
 using iTextSharp.text;
 using iTextSharp.text.pdf;
 using iTextSharp.text.xml;
-using iTextSharp.text.pdf.qrcode;
 using iTextSharp.text.html;
 namespace Cellular_Beam
 {
@@ -125,6 +124,7 @@ namespace Cellular_Beam
                         ucm2 = Convert.ToInt32(data[11]);
                         ucm3 = Convert.ToInt32(data[12]);
                         ucm4 = Convert.ToInt32(data[13]);
+                        ValueDB = new double[200];
                         ValueDB[1] = Convert.ToDouble(data[14]);
                         ValueDB[2] = Convert.ToDouble(data[15]);
                         ValueDB[3] = Convert.ToDouble(data[16]);

@@ -17,17 +17,6 @@ namespace Cellular_Beam
     /// </summary>
     public partial class MainWindow : Window
     {
-        int g, k, q, m, a, ii, iii;
-        //number case load
-        int numberLb;
-        double lm, lbm, wuy, cb, lb25, lb5, lb75, llb25, llb5, llb75, datax1, datax2, mmaxview;
-
-        double[] lcase0 = new double[200], mui = new double[200],
-            lcase1 = new double[200], puy = new double[200],
-            Maw = new double[200], mbw = new double[200], mcw = new double[200], mapo = new double[200],
-            mbpo = new double[200], mcpo = new double[200], ma = new double[200], mb = new double[200],
-            mc = new double[200], xcb = new double[200], mmax = new double[200], cbx = new double[200],
-            mincb = new double[11], mincbw = new double[11], mincbp = new double[11];
 
         /// <summary>
         /// Computes the moment-gradient factor from the tabulated moment diagram: mui[g] is the
