@@ -113,6 +113,35 @@ namespace Cellular_Beam
             BUpload.IsEnabled = true;
             
         }
+
+        //อ่านข้อมูลจาก excel
+        /// <summary>
+        /// Fills the grid from the first worksheet of the chosen workbook: row 1 holds the headers
+        /// X(m), Mu(kNm) and Vu(kN), and every row below it becomes one grid row.
+        /// </summary>
+        private void BUpload_Click(object sender, RoutedEventArgs e)
+        {
+            xlApp = new Excel.Application();
+            xlWorkBook = xlApp.Workbooks.Open(filename);
+            xlWorkSheet = (Excel.Worksheet)xlWorkBook.Worksheets[1];
+            range = xlWorkSheet.UsedRange;
+            valueArray = (Object[,])range.Value2;
+
+            DataGrid Grid = GridUpload;
+            List<ItemAllMV> myList = new List<ItemAllMV>();
+            for (int i = 2; i <= valueArray.GetLength(0); i++)
+            {
+                myList.Add(new ItemAllMV(Convert.ToDouble(valueArray[i, 1]), Convert.ToDouble(valueArray[i, 2]), Convert.ToDouble(valueArray[i, 3])));
+            }
+            Grid.ColumnWidth = HeaderWeight;
+            Grid.ItemsSource = myList;
+            Grid.Columns[0].Header = "X(m)";
+            Grid.Columns[1].Header = "Mu(kNm)";
+            Grid.Columns[2].Header = "Vu(kN)";
+
+            xlWorkBook.Close(false);
+            xlApp.Quit();
+        }
        
         /// <summary>
         /// Rebuilds XS from the grid rows, starting at index 1 to match how the grid is filled,

@@ -221,8 +221,8 @@ namespace Cellular_Beam
             
             
              // The Jet 4.0 OLE DB provider is 32-bit only, so the process must run as 32-bit to
-             // open this file. The connection is only configured here, not opened.
-             con.ConnectionString = "Provider=Microsoft.Jet.OLEDB.4.0;Data Source=C:\\Cellularbeam\\database\\db.mdb";
+             // open these tables. The connection is only configured here, not opened.
+             con.ConnectionString = "Provider=Microsoft.Jet.OLEDB.4.0;Data Source=C:\\Cellularbeam\\database;Extended Properties=dBASE IV";
             cmd.Connection = con;
           
 
