@@ -39,7 +39,8 @@ namespace Microsoft.Office.Interop.Excel
                     while (reader.Read())
                     {
                         object[] row = new object[reader.FieldCount];
-                        reader.GetValues(row);
+                        for (int column = 0; column < row.Length; column++)
+                            row[column] = reader.GetValue(column);
                         rows.Add(row);
                     }
                     sheets.Add(new Worksheet(rows));
@@ -105,7 +106,7 @@ namespace Microsoft.Office.Interop.Excel
             values = (object[,])Array.CreateInstance(typeof(object), new[] { rows.Count, columns }, new[] { 1, 1 });
             for (int r = 0; r < rows.Count; r++)
                 for (int c = 0; c < rows[r].Length; c++)
-                    values[r + 1, c + 1] = rows[r][c] is DBNull ? null : rows[r][c];
+                    values[r + 1, c + 1] = rows[r][c];
         }
 
         public object Value2
