@@ -296,7 +296,7 @@ namespace Cellular_Beam {
                     }
                 }
             }
-            if (TLtext.Text == "" || Convert.ToDouble(TLtext.Text) == 0.0) {
+            if (TLtext.Text == "" || !double.TryParse(TLtext.Text, out double span) || span == 0.0) {
                 BAnalyse.IsEnabled = false;
             } else if (this.dlw == 0.0 && this.llw == 0.0 && sectioncount == 0 && lcount == 0) {
                 BAnalyse.IsEnabled = false;
@@ -394,7 +394,7 @@ namespace Cellular_Beam {
                     }
                 }
             }
-            if (TLtext.Text == "" || Convert.ToDouble(TLtext.Text) == 0.0) {
+            if (TLtext.Text == "" || !double.TryParse(TLtext.Text, out double span) || span == 0.0) {
                 BAnalyse.IsEnabled = false;
             } else if (this.dlw == 0.0 && this.llw == 0.0 && sectioncount == 0 && value_check == 0 && lcount == 0) {
                 BAnalyse.IsEnabled = false;
@@ -430,7 +430,7 @@ namespace Cellular_Beam {
                     }
                 }
             }
-            if (TLtext.Text == "" || Convert.ToDouble(TLtext.Text) == 0.0) {
+            if (TLtext.Text == "" || !double.TryParse(TLtext.Text, out double span) || span == 0.0) {
                 BAnalyse.IsEnabled = false;
             } else if (lcount == 0) {
                 BAnalyse.IsEnabled = false;
@@ -486,7 +486,7 @@ namespace Cellular_Beam {
                         }
                     }
                 }
-                if (TLtext.Text == "" || Convert.ToDouble(TLtext.Text) == 0.0) {
+                if (TLtext.Text == "" || !double.TryParse(TLtext.Text, out double span) || span == 0.0) {
                     BAnalyse.IsEnabled = false;
                 } else if (this.dlw == 0.0 && this.llw == 0.0 && lcount == 0) {
                     BAnalyse.IsEnabled = false;
@@ -514,7 +514,7 @@ namespace Cellular_Beam {
                         }
                     }
                 }
-                if (TLtext.Text == "" || Convert.ToDouble(TLtext.Text) == 0.0) {
+                if (TLtext.Text == "" || !double.TryParse(TLtext.Text, out double span) || span == 0.0) {
                     BAnalyse.IsEnabled = false;
                 } else if (this.dlw == 0.0 && this.llw == 0.0 && lcount == 0) {
                     BAnalyse.IsEnabled = false;

@@ -289,7 +289,7 @@ namespace Cellular_Beam
 					{
 						zt1subcm3[i] = (0);
 					}
-					if (y2submm[i] <= tfmm)
+					if (y2submm[i] > tfmm)
 					{
 						zt2subcm3[i] = (bfmm * tfmm * (y2submm[i] - tfmm / 2) + teffmm[i] / 2 * Math.Pow(y2submm[i] - tfmm, 2) + teffmm[i] / 2 * Math.Pow(stsubmm - y2submm[i], 2)) / 1000;
 					}
@@ -435,7 +435,7 @@ namespace Cellular_Beam
 			}
 			else
 			{
-				fcrm = Math.Pow(0.877, fyfe) * fempa;
+				fcrm = 0.877 * fempa;
 			}
 			if (smm <= 0)
 			{

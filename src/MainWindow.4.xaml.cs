@@ -275,7 +275,7 @@ namespace Cellular_Beam
                         zt1subcm3[i] = (bfmm * y1submm[i] * (y1submm[i] / 2) + bfmm / 2 * Math.Pow((tfmm - y1submm[i]), 2) + teffmm[i] * (stsubmm - tfmm) * ((stsubmm - tfmm) / 2 + tfmm - y1submm[i])) / 1000;
                     }
                     else { zt1subcm3[i] = 0; }
-                    if (y2submm[i] <= tfmm)
+                    if (y2submm[i] > tfmm)
                     {
                         zt2subcm3[i] = (bfmm * tfmm * (y2submm[i] - tfmm / 2) + teffmm[i] / 2 * Math.Pow(y2submm[i] - tfmm, 2) + teffmm[i] / 2 * Math.Pow(stsubmm - y2submm[i], 2)) / 1000;
                     }
@@ -402,7 +402,7 @@ namespace Cellular_Beam
             }
             else
             {
-                fcrm = Math.Pow(0.877, fyfe) * fempa;
+                fcrm = 0.877 * fempa;
             }
             // With no spacing, the web-post buckling capacity is zero.
             if (smm <= 0)

@@ -92,18 +92,19 @@ namespace Cellular_Beam
             pdeflmm = 0;
             for (i = 1; i <= k; i++)
             {
-                // The truncation of lcase0[i] means a load position such as 3.7 m is compared as 3
-                // m against midspan, so a load slightly past lm/2 can still fall into the else
-                // branch.
-                if (lm / 2 > 0 && lm / 2 < Math.Truncate(Convert.ToDouble(lcase0[i])))
+                // The load position is compared with midspan as it is, so a load at 3.7 m on a 7 m
+                // span takes the first branch.
+                if (lm / 2 > 0 && lm / 2 < lcase0[i])
                 {
-                    // Load positioned at or beyond midspan (truncated position not past lm/2): the
-                    // point-load deflection at midspan uses the second branch's formula.
-                    pdeflmm = pdeflmm + py[i] * (lm - lcase0[i]) * 0.5 * lm / (6 * lm * empa * inetcm4 / Math.Pow(10, -5)) * (Math.Pow(lm, 2) - Math.Pow(0.5 * lm, 2) - Math.Pow((lm - lcase0[i]), 2));
+                    // Load beyond midspan, so midspan lies left of it: Pb x (L^2 - b^2 - x^2)/(6LEI)
+                    // at x = L/2, with the same 10^8 unit factor as the uniform-load formula.
+                    pdeflmm = pdeflmm + py[i] * (lm - lcase0[i]) * 0.5 * lm / (6 * lm * empa * inetcm4 / Math.Pow(10, 8)) * (Math.Pow(lm, 2) - Math.Pow(0.5 * lm, 2) - Math.Pow((lm - lcase0[i]), 2));
                 }
                 else
                 {
-                    pdeflmm = pdeflmm + py[i] * (lm - lcase0[i]) * 0.5 * lm / (6 * lm * empa * inetcm4 / Math.Pow(10, -5) * (lm / (lm - lcase0[i]) * Math.Pow((0.5 * lm - lcase0[i]), 3) + 0.5 * lm * (Math.Pow(lm, 2) - Math.Pow((lm - lcase0[i]), 2)) - Math.Pow(0.5 * lm, 3)));
+                    // Load at or left of midspan: Pb/(6LEI) (L/b (x - a)^3 + (L^2 - b^2) x - x^3) at
+                    // x = L/2.
+                    pdeflmm = pdeflmm + py[i] * (lm - lcase0[i]) / (6 * lm * empa * inetcm4 / Math.Pow(10, 8)) * (lm / (lm - lcase0[i]) * Math.Pow((0.5 * lm - lcase0[i]), 3) + 0.5 * lm * (Math.Pow(lm, 2) - Math.Pow((lm - lcase0[i]), 2)) - Math.Pow(0.5 * lm, 3));
                 }
             }
             padddeflmm = 0.47 * noholes * Math.Pow(d0h, 2) * hl * pdeflmm;

@@ -540,10 +540,11 @@ namespace Cellular_Beam
 
             for (int i = 1; i <= noholes; i++)
             {
-                // For each overloaded opening, a neighbouring entry in whole is set to zero.
-                // Openings in the first half clear index i+1. In the second half, the index
-                // cleared depends on numloc: i+2 when it is 0, otherwise i+1.
-                if (Utilization[i] > 1)
+                // For each opening overloaded in the original analysis, a neighbouring entry in
+                // whole is set to zero, so a redraw closes no further openings. Openings in the
+                // first half clear index i+1. In the second half, the index cleared depends on
+                // numloc: i+2 when it is 0, otherwise i+1.
+                if (UtilizationOLD[i] > 1)
                 {
                     if (i == 1)
                     {

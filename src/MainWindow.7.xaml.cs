@@ -278,10 +278,9 @@ namespace Cellular_Beam
             {
 
                 
-                // The box must hold at least one character when a digit or point key is released,
-                // because Substring(0,1) throws on empty text. A leading "." takes the first
-                // branch, but both branches run the same checks.
-                string caseuy = TLtext.Text.Substring(0,1);
+                // An empty box takes the second branch. A leading "." takes the first branch, but
+                // both branches run the same checks; text that is not a number counts as 0.
+                string caseuy = TLtext.Text == "" ? "" : TLtext.Text.Substring(0,1);
                 if (caseuy == ".")
                 {
                     int OkXL = 0;
@@ -314,7 +313,7 @@ namespace Cellular_Beam
                         }
 
                     }
-                    if (TLtext.Text == "" || (Convert.ToDouble(TLtext.Text) == 0))
+                    if (TLtext.Text == "" || !double.TryParse(TLtext.Text, out double span) || span == 0)
                     {
                         BAnalyse.IsEnabled = false;
                     }
@@ -360,7 +359,7 @@ namespace Cellular_Beam
                         }
 
                     }
-                    if (TLtext.Text == "" || (Convert.ToDouble(TLtext.Text) == 0))
+                    if (TLtext.Text == "" || !double.TryParse(TLtext.Text, out double span) || span == 0)
                     {
                         BAnalyse.IsEnabled = false;
                     }

@@ -301,17 +301,17 @@ namespace Cellular_Beam
 
                         }
                     }
-                    //New Project
-                    new_project_clear();
                     System.Windows.Forms.OpenFileDialog openFileDialog1 = new System.Windows.Forms.OpenFileDialog();
 
                     openFileDialog1.Filter = "Cellular Beam|*.cb";
                     openFileDialog1.Title = "Open Cellular Beam Project";
                     openFileDialog1.ShowDialog();
 
-                    // If the file name is not an empty string open it.
+                    // If the file name is not an empty string, clear the project and open it.
                     if (openFileDialog1.FileName != "")
                     {
+                        //New Project
+                        new_project_clear();
                         // The same flow is used in all three branches: take the path, let OpenFile
                         // confirm it can be read, close the stream, then let ReadInputFile reopen
                         // the file by name.
@@ -328,24 +328,24 @@ namespace Cellular_Beam
                                 } break;
 
                         }
+                        // The flag is reset once a file is opened. A second Open then skips the
+                        // save prompt until analysis sets the flag again.
+                        analyse_check1 = 0;
                     }
-                    // The flag is reset whether or not a file was actually opened. A second Open
-                    // then skips the save prompt until analysis sets the flag again.
-                    analyse_check1 = 0;
                     //New Project
                 }
                 else
                 {
-                    new_project_clear();
                     System.Windows.Forms.OpenFileDialog openFileDialog1 = new System.Windows.Forms.OpenFileDialog();
 
                     openFileDialog1.Filter = "Cellular Beam|*.cb";
                     openFileDialog1.Title = "Open Cellular Beam Project";
                     openFileDialog1.ShowDialog();
 
-                    // If the file name is not an empty string open it.
+                    // If the file name is not an empty string, clear the project and open it.
                     if (openFileDialog1.FileName != "")
                     {
+                        new_project_clear();
                         string _fileName = openFileDialog1.FileName;
                         System.IO.FileStream fileStream =
                             (System.IO.FileStream)openFileDialog1.OpenFile();
@@ -359,8 +359,8 @@ namespace Cellular_Beam
                                 } break;
 
                         }
+                        analyse_check1 = 0;
                     }
-                    analyse_check1 = 0;
                 }
             }
             else

@@ -22,6 +22,9 @@ namespace Cellular_Beam
             // value holding '#' would shift every later index.
             StreamReader sReader = new StreamReader(path);
             String sReadRow = sReader.ReadToEnd();
+            // The reader is closed before any field is parsed, so a malformed field cannot leave
+            // the file open.
+            sReader.Close();
 
             // An empty file changes no input; the analyse button below is still enabled.
             if (sReadRow != "")
@@ -320,8 +323,6 @@ namespace Cellular_Beam
             }
             // Analysis is allowed once a file has been read, whether or not it held any data.
             BAnalyse.IsEnabled = true;
-            // The reader is closed only after every field has been parsed.
-            sReader.Close();
         }
 
         #endregion read file

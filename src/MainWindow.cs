@@ -27,15 +27,14 @@ namespace Cellular_Beam
         /// </summary>
         private void Inputcb2()
         {
-            // Convert.ToInt32 rounds to the nearest integer, with ties going to the even value; it
-            // does not truncate. For lm = 10 and lbm = 4 the ratio is 2.5, which rounds to 2, so
-            // numberLb = 3. The equality test treats a ratio that is exactly whole as a whole
-            // number of segments.
+            // A ratio that is not whole gives its whole part plus one segment: for lm = 10 and
+            // lbm = 4 the ratio is 2.5, and for lm = 10.4 it is 2.6; both give numberLb = 3. The
+            // equality test treats a ratio that is exactly whole as a whole number of segments.
             if (lm / lbm == Convert.ToInt32(lm / lbm))
             {
                 numberLb = Convert.ToInt32(lm / lbm);
             }
-            else numberLb = Convert.ToInt32(lm / lbm) + 1;
+            else numberLb = Convert.ToInt32(Math.Floor(lm / lbm)) + 1;
             lb25 = 0.25 * lbm;
             lb5 = 0.5 * lbm;
             lb75 = 0.75 * lbm;
@@ -433,7 +432,7 @@ namespace Cellular_Beam
             {
                 numberLb = Convert.ToInt32(lm / lbm);
             }
-            else numberLb = Convert.ToInt32(lm / lbm) + 1;
+            else numberLb = Convert.ToInt32(Math.Floor(lm / lbm)) + 1;
             lb25 = 0.25 * lbm;
             lb5 = 0.5 * lbm;
             lb75 = 0.75 * lbm;
@@ -470,19 +469,19 @@ namespace Cellular_Beam
                         {
                             mapo[1] = mapo[1] + (puy[g] - puy[g] * lcase0[g] / lm) * lb25;
                         }
-                        else mapo[1] = mapo[1] - puy[g] * lcase0[g] / lm * (lm - lb25);
+                        else mapo[1] = mapo[1] + puy[g] * lcase0[g] / lm * (lm - lb25);
 
                         if (lb5 <= lcase0[g])
                         {
                             mbpo[1] = mbpo[1] + (puy[g] - puy[g] * lcase0[g] / lm) * lb5;
                         }
-                        else mbpo[1] = mbpo[1] - puy[g] * lcase0[g] / lm * (lm - lb5);
+                        else mbpo[1] = mbpo[1] + puy[g] * lcase0[g] / lm * (lm - lb5);
 
                         if (lb75 <= lcase0[g])
                         {
                             mcpo[1] = mcpo[1] + (puy[g] - puy[g] * lcase0[g] / lm) * lb75;
                         }
-                        else mcpo[1] = mcpo[1] - puy[g] * lcase0[g] / lm * (lm - lb75);
+                        else mcpo[1] = mcpo[1] + puy[g] * lcase0[g] / lm * (lm - lb75);
                     }
                     //tim mui co xet truong hop tai truc tiep
                     for (m = 1; m <= 11; m++)
@@ -512,7 +511,7 @@ namespace Cellular_Beam
                             {
                                 mincbp[m] = mincbp[m] + (puy[a] - puy[a] * lcase0[a] / lm) * xcb[m];
                             }
-                            else mincbp[m] = mincbp[m] - puy[a] * lcase0[a] / lm * (lm - xcb[m]);
+                            else mincbp[m] = mincbp[m] + puy[a] * lcase0[a] / lm * (lm - xcb[m]);
                         }
                         // The total moment at the station is the sum of the uniform and point-load
                         // parts. Only its absolute value is used for mmax.
@@ -551,19 +550,19 @@ namespace Cellular_Beam
                         {
                             mapo[numberLb] = mapo[numberLb] + (puy[g] - puy[g] * lcase0[g] / lm) * ((numberLb - 1) * lbm + llb25);
                         }
-                        else mapo[numberLb] = mapo[numberLb] - puy[g] * lcase0[g] / lm * (lm - ((numberLb - 1) * lbm + llb25));
+                        else mapo[numberLb] = mapo[numberLb] + puy[g] * lcase0[g] / lm * (lm - ((numberLb - 1) * lbm + llb25));
 
                         if ((numberLb - 1) * lbm + llb5 <= lcase0[g])
                         {
                             mbpo[numberLb] = mbpo[numberLb] + (puy[g] - puy[g] * lcase0[g] / lm) * ((numberLb - 1) * lbm + llb5);
                         }
-                        else mbpo[numberLb] = mbpo[numberLb] - puy[g] * lcase0[g] / lm * (lm - ((numberLb - 1) * lbm + llb5));
+                        else mbpo[numberLb] = mbpo[numberLb] + puy[g] * lcase0[g] / lm * (lm - ((numberLb - 1) * lbm + llb5));
 
                         if ((numberLb - 1) * lbm + llb75 <= lcase0[g])
                         {
                             mcpo[numberLb] = mcpo[numberLb] + (puy[g] - puy[g] * lcase0[g] / lm) * ((numberLb - 1) * lbm + llb75);
                         }
-                        else mcpo[numberLb] = mcpo[numberLb] - puy[g] * lcase0[g] / lm * (lm - ((numberLb - 1) * lbm + llb75));
+                        else mcpo[numberLb] = mcpo[numberLb] + puy[g] * lcase0[g] / lm * (lm - ((numberLb - 1) * lbm + llb75));
                     }
                     //tim mui co xet truong hop tai truc tiep
                     for (m = 1; m <= 11; m++)
@@ -592,7 +591,7 @@ namespace Cellular_Beam
                             {
                                 mincbp[m] = mincbp[m] + (puy[a] - puy[a] * lcase0[a] / lm) * xcb[m];
                             }
-                            else mincbp[m] = mincbp[m] - puy[a] * lcase0[a] / lm * (lm - xcb[m]);
+                            else mincbp[m] = mincbp[m] + puy[a] * lcase0[a] / lm * (lm - xcb[m]);
                         }
                         mincb[m] = mincbw[m] + mincbp[m];
 
@@ -630,19 +629,19 @@ namespace Cellular_Beam
                         {
                             mapo[iii] = mapo[iii] + (puy[g] - puy[g] * lcase0[g] / lm) * ((iii - 1) * lbm + lb25);
                         }
-                        else mapo[iii] = mapo[iii] - puy[g] * lcase0[g] / lm * (lm - ((iii - 1) * lbm + lb25));
+                        else mapo[iii] = mapo[iii] + puy[g] * lcase0[g] / lm * (lm - ((iii - 1) * lbm + lb25));
 
                         if ((iii - 1) * lbm + lb5 <= lcase0[g])
                         {
                             mbpo[iii] = mbpo[iii] + (puy[g] - puy[g] * lcase0[g] / lm) * ((iii - 1) * lbm + lb5);
                         }
-                        else mbpo[iii] = mbpo[iii] - puy[g] * lcase0[g] / lm * (lm - ((iii - 1) * lbm + lb5));
+                        else mbpo[iii] = mbpo[iii] + puy[g] * lcase0[g] / lm * (lm - ((iii - 1) * lbm + lb5));
 
                         if ((iii - 1) * lbm + lb75 <= lcase0[g])
                         {
                             mcpo[iii] = mcpo[iii] + (puy[g] - puy[g] * lcase0[g] / lm) * ((iii - 1) * lbm + lb75);
                         }
-                        else mcpo[iii] = mcpo[iii] - puy[g] * lcase0[g] / lm * (lm - ((iii - 1) * lbm + lb75));
+                        else mcpo[iii] = mcpo[iii] + puy[g] * lcase0[g] / lm * (lm - ((iii - 1) * lbm + lb75));
                     }
                     //tim mui co xet truong hop tai truc tiep
                     for (m = 1; m <= 11; m++)
@@ -671,7 +670,7 @@ namespace Cellular_Beam
                             {
                                 mincbp[m] = mincbp[m] + (puy[a] - puy[a] * lcase0[a] / lm) * xcb[m];
                             }
-                            else mincbp[m] = mincbp[m] - puy[a] * lcase0[a] / lm * (lm - xcb[m]);
+                            else mincbp[m] = mincbp[m] + puy[a] * lcase0[a] / lm * (lm - xcb[m]);
                         }
                         mincb[m] = mincbw[m] + mincbp[m];
                         //tim gia tri mmax

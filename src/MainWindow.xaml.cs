@@ -974,7 +974,7 @@ namespace Cellular_Beam
             }
             hm = hmm / 1000;
             //8
-            display31 = noholes / 2;
+            display31 = noholes / 2.0;
             if ((noholes / 2) == display31)
             {
                 numloc = 0;
