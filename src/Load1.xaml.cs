@@ -343,16 +343,20 @@ namespace Cellular_Beam
             /// <summary>
             /// Each digit key regenerates the grid from the whole TK text, e.g. typing "1" then "2"
             /// builds 1 row and then 12 blank rows. Any other key, Backspace included, empties the
-            /// box.
+            /// box, and so does a digit key that leaves text that is not a whole number.
             /// </summary>
             private void TextBox_KeyUp(object sender, System.Windows.Input.KeyEventArgs e)
         {
             if ((e.Key >= Key.NumPad0 && e.Key <= Key.NumPad9) ||
               (e.Key >= Key.D0 && e.Key <= Key.D9))
             {
-                if (TK.Text != "")
+                if (int.TryParse(TK.Text, out int rows))
                 {
-                    genDataGrid(Convert.ToInt32(TK.Text));
+                    genDataGrid(rows);
+                }
+                else
+                {
+                    TK.Text = "";
                 }
             }
             else
@@ -372,7 +376,7 @@ namespace Cellular_Beam
                 // constructor.
                 DLW = Math.Round(0.0000001,2);
             }
-            else if (Convert.ToDouble(TDLW.Text) == 0)
+            else if (double.TryParse(TDLW.Text, out double dl) && dl == 0)
             {
                 DLW = Math.Round(0.0000001,2);
             }
@@ -382,7 +386,7 @@ namespace Cellular_Beam
             {
                 LLW = Math.Round(0.0000001,2);
             }
-            else if (Convert.ToDouble(TLLW.Text) == 0)
+            else if (double.TryParse(TLLW.Text, out double ll) && ll == 0)
             {
                 LLW = Math.Round(0.0000001,2);
             }
@@ -396,13 +400,20 @@ namespace Cellular_Beam
         #region  BUTTON_OK
         private void BTNOK_Click(object sender, RoutedEventArgs e)
         {
+            // The analysis keeps point loads 1 to 199, so a longer table is refused and the dialog
+            // stays open.
+            if (QDataGrid.Items.Count > 199)
+            {
+                MessageBox.Show("The table holds at most 199 point loads.");
+                return;
+            }
             if (TDLW.Text == "")
             {
-                // An empty or zero box gives 0 here too; otherwise the typed value is rounded to
-                // two places, e.g. 3.456 becomes 3.46.
+                // An empty or zero box, or one that holds no number such as ".", gives 0 here
+                // too; otherwise the typed value is rounded to two places, e.g. 3.456 becomes 3.46.
                 DLW = Math.Round(0.0000001,2);
             }
-            else if (Convert.ToDouble(TDLW.Text) == 0)
+            else if (!double.TryParse(TDLW.Text, out double dl) || dl == 0)
             {
                 DLW = Math.Round(0.0000001,2);
             }
@@ -410,10 +421,10 @@ namespace Cellular_Beam
             {
                 DLW = Math.Round(Convert.ToDouble(TDLW.Text),2);
             }
-            if (TLLW.Text == "")
+            if (!double.TryParse(TLLW.Text, out _))
             {
-                // An empty LL box gives 0 directly, the same result the DL branch reaches through
-                // rounding.
+                // An empty LL box, or one that holds no number, gives 0 directly, the same result
+                // the DL branch reaches through rounding.
                 LLW = 0;
             }
             else
@@ -432,12 +443,12 @@ namespace Cellular_Beam
                 XL[i, 1] = Convert.ToDouble(DL);
                 XL[i, 2] = Convert.ToDouble(Ll);
             }
-            // Each deflection limit falls back on its own default when its box is empty: 240 for
-            // DL + LL and 360 for LL.
-            if (DLLL.Text == "")
+            // Each deflection limit falls back on its own default when its box is empty or holds
+            // no number: 240 for DL + LL and 360 for LL.
+            if (!double.TryParse(DLLL.Text, out _))
             {               
                 allowableindexDLLL = 240;
-                if (LL.Text == "")
+                if (!double.TryParse(LL.Text, out _))
                 {                   
                     allowableindexLL = 360;                   
                 }
@@ -448,10 +459,10 @@ namespace Cellular_Beam
             }
             else
             {
-                if (LL.Text == "")
+                if (!double.TryParse(LL.Text, out _))
                 {                   
                     allowableindexLL = 360;
-                    if (DLLL.Text == "")
+                    if (!double.TryParse(DLLL.Text, out _))
                     {
                         allowableindexDLLL = 240;
                     }
@@ -469,10 +480,10 @@ namespace Cellular_Beam
 
             }
 
-            // With LCF empty, the deflection boxes are rewritten and the DL factor box is
-            // refilled. If no factor was passed in, the occupancy default goes only into the text
-            // box and FacDL stays 0.
-            if (LCF.Text == "")
+            // With LCF empty or holding no number, the deflection boxes are rewritten and the DL
+            // factor box is refilled. If no factor was passed in, the occupancy default goes only
+            // into the text box and FacDL stays 0.
+            if (!double.TryParse(LCF.Text, out _))
             {
                 if (allowableindexDLLL == 0)
                 {
@@ -522,7 +533,7 @@ namespace Cellular_Beam
 
             // Same rule for the LL factor. If no factor was passed in, the default reaches
             // TDLLL.Text only and FacLL stays 0.
-            if (TDLLL.Text == "")
+            if (!double.TryParse(TDLLL.Text, out _))
             {
                 if (FacLLA == 0)
                 {
@@ -630,14 +641,17 @@ namespace Cellular_Beam
             if ((e.Key >= Key.NumPad0 && e.Key <= Key.NumPad9) || (e.Key >= Key.D0 && e.Key <= Key.D9) ||
                 e.Key == Key.OemPeriod || e.Key == Key.Decimal)
             {
-                text = LCF.Text.Substring(0, 1);
-                if (text != ".")
+                if (LCF.Text != "")
                 {
+                    text = LCF.Text.Substring(0, 1);
+                    if (text != ".")
+                    {
 
-                }
-                else
-                {
+                    }
+                    else
+                    {
 
+                    }
                 }
             }
             else
@@ -655,14 +669,17 @@ namespace Cellular_Beam
             if ((e.Key >= Key.NumPad0 && e.Key <= Key.NumPad9) || (e.Key >= Key.D0 && e.Key <= Key.D9) ||
                 e.Key == Key.OemPeriod || e.Key == Key.Decimal)
             {
-                text = TDLLL.Text.Substring(0, 1);
-                if (text != ".")
+                if (TDLLL.Text != "")
                 {
+                    text = TDLLL.Text.Substring(0, 1);
+                    if (text != ".")
+                    {
 
-                }
-                else
-                {
+                    }
+                    else
+                    {
 
+                    }
                 }
             }
             else
@@ -680,14 +697,17 @@ namespace Cellular_Beam
             if ((e.Key >= Key.NumPad0 && e.Key <= Key.NumPad9) || (e.Key >= Key.D0 && e.Key <= Key.D9) ||
                 e.Key == Key.OemPeriod || e.Key == Key.Decimal)
             {
-                text = DLLL.Text.Substring(0, 1);
-                if (text != ".")
+                if (DLLL.Text != "")
                 {
+                    text = DLLL.Text.Substring(0, 1);
+                    if (text != ".")
+                    {
 
-                }
-                else
-                {
+                    }
+                    else
+                    {
 
+                    }
                 }
             }
             else
@@ -705,14 +725,17 @@ namespace Cellular_Beam
             if ((e.Key >= Key.NumPad0 && e.Key <= Key.NumPad9) || (e.Key >= Key.D0 && e.Key <= Key.D9) ||
                 e.Key == Key.OemPeriod || e.Key == Key.Decimal)
             {
-                text = LL.Text.Substring(0, 1);
-                if (text != ".")
+                if (LL.Text != "")
                 {
+                    text = LL.Text.Substring(0, 1);
+                    if (text != ".")
+                    {
 
-                }
-                else
-                {
+                    }
+                    else
+                    {
 
+                    }
                 }
             }
             else
