@@ -149,6 +149,12 @@ namespace Cellular_Beam
         /// </summary>
         private void BOK_Click(object sender, RoutedEventArgs e)
         {
+            // XS keeps rows 1 to 199, so a longer table is refused and the dialog stays open.
+            if (GridUpload.Items.Count > 199)
+            {
+                MessageBox.Show("The table holds at most 199 rows.");
+                return;
+            }
             if(Upload1.IsChecked==true)
             {
                 radio_check = 0; 
@@ -327,14 +333,19 @@ namespace Cellular_Beam
         private void txtRows_KeyUp(object sender, KeyEventArgs e)
         {
             // Only digit keys rebuild the grid; any other key, including Backspace, clears the
-            // box, so the text stays digits only.
+            // box, and so does a digit key that leaves text that is not a whole number (Shift
+            // with a digit types a symbol), so the text stays digits only.
             if ((e.Key >= Key.D0 && e.Key <= Key.D9) || (e.Key >= Key.NumPad0 && e.Key <= Key.NumPad9))
             {
-                if (txtRows.Text != "")
+                if (int.TryParse(txtRows.Text, out int rows))
                 {
                     // Each digit rebuilds the grid from the full text, e.g. typing 1 then 5 makes
                     // 1 row, then 15.
-                    genDataGrid(Convert.ToInt32(txtRows.Text));
+                    genDataGrid(rows);
+                }
+                else
+                {
+                    txtRows.Text = "";
                 }
             }
             else
