@@ -3,7 +3,6 @@ using System;
 using System.ComponentModel;
 using System.Drawing;
 using System.Linq;
-using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using System.Diagnostics;
 using iTextSharp.text;
@@ -31,20 +30,17 @@ namespace Cellular_Beam
         int Page = 0;
 
         /// <summary>
-        /// Opens the file read-only and reads the whole file as text only to count its pages.
+        /// Opens the file with PdfReader only to count its pages.
         /// </summary>
         private int page_out_page(string file)
         {
-            using (FileStream fs = File.OpenRead(file))
-            using (StreamReader reader = new StreamReader(fs))
-            {
-                // Counts page objects by scanning the raw file text for "/Type /Page" not followed
-                // by "s", so the "/Pages" tree node is not counted. A file with two page objects
-                // returns 2, and that count sets how many pages are copied from it.
-                Regex regx = new Regex(@"/Type\s*/Page[^s]");
-                MatchCollection matches = regx.Matches(reader.ReadToEnd());
-                return (matches.Count);
-            }
+            // The count comes from the page tree that PdfReader reads, so pages kept in
+            // compressed object streams count too. A file with two pages returns 2, and that
+            // count sets how many pages are copied from it.
+            PdfReader reader = new PdfReader(file);
+            int pages = reader.NumberOfPages;
+            reader.Close();
+            return pages;
         }
 
         public void MergePDFs(string[] lstFiles, string Path)
@@ -58,17 +54,18 @@ namespace Cellular_Beam
             // The output file is created and truncated before any input is read. A merge that
             // fails partway still replaces whatever file was at Path.
             doc = new Document();
+            FileStream output = new FileStream(outFile, FileMode.Create);
             pdfCpy = new PdfCopy(doc,
-            new FileStream(outFile, FileMode.Create));
+            output);
             doc.Open();
 
             try
             {
                 for (int i = 0; i < lstFiles.Length; i++)
                 {
-                    // The raw text count sets the upper bound of the 1-based import loop below. It
-                    // has to agree with the page count PdfReader sees, or GetImportedPage is asked
-                    // for a page number outside the file.
+                    // The page count sets the upper bound of the 1-based import loop below. It has
+                    // to agree with the page count PdfReader sees, or GetImportedPage is asked for
+                    // a page number outside the file.
                     int pageOfFile = page_out_page(lstFiles[i].ToString());
 
                     reader = new PdfReader(lstFiles[i].ToString());
@@ -88,7 +85,15 @@ namespace Cellular_Beam
             }
             catch (Exception exc)
             {
+                // A failed merge releases the input being read.
+                if (reader != null) reader.Close();
                 throw exc;
+            }
+            finally
+            {
+                // Closing the document only flushes the output stream, so the stream is closed
+                // here, and the file can be written again, whether or not the merge worked.
+                output.Close();
             }
         }
         /// <summary>
@@ -387,18 +392,19 @@ namespace Cellular_Beam
         private void Print_Click(object sender, EventArgs e)
         {
             PrintDialog printDialog1 = new PrintDialog();
-            // The printer picked in the dialog is passed only as a shell argument, not through
-            // PrinterSettings.
+            // The printer picked in the dialog is passed as the shell argument of the PrintTo verb,
+            // not through PrinterSettings.
             if (printDialog1.ShowDialog() == DialogResult.OK)
             {
                 Process p = new Process();
                 ProcessStartInfo info = new ProcessStartInfo();
-                // Prints the merged file made in CAD_Load. The "Print" verb needs shell execution,
-                // which is the .NET Framework default for ProcessStartInfo. What the verb does
-                // depends on the program registered for .pdf files.
+                // Prints the merged file made in CAD_Load. The "PrintTo" verb sends it to the
+                // printer named in quotes as its argument; it needs shell execution, which is the
+                // .NET Framework default for ProcessStartInfo. What the verb does depends on the
+                // program registered for .pdf files.
                 info.FileName = @"C:\\Cellularbeam\\save_pdf\\CADALL.pdf";
-                info.Verb = "Print";
-                info.Arguments = printDialog1.PrinterSettings.PrinterName;
+                info.Verb = "PrintTo";
+                info.Arguments = "\"" + printDialog1.PrinterSettings.PrinterName + "\"";
                 info.WindowStyle = ProcessWindowStyle.Hidden;
                 p.StartInfo = info;
                 p.Start();

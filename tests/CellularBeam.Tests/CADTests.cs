@@ -93,6 +93,19 @@ namespace CellularBeam.Tests
         }
 
         [Fact]
+        public void SheetsOpenAgainAfterTheyWereMerged()
+        {
+            for (int i = 0; i < 2; i++)
+            {
+                CAD cad = new CAD(Sheets());
+                cad.Show();
+                cad.Close();
+            }
+
+            Assert.Equal(2, Pages("C:\\Cellularbeam\\save_pdf\\CADALL.pdf"));
+        }
+
+        [Fact]
         public void BackAndNextSwitchSheetsWithinOneAndTwo()
         {
             CAD cad = new CAD(Sheets());
