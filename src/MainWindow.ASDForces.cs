@@ -12,7 +12,7 @@ namespace Cellular_Beam
 {
     public partial class MainWindow : Window
     {
-        private void Input10()
+        private void CheckAISCASD()
         {
             // Unperforated shear capacity in kN. With fy in MPa and area in cm², MPa·cm² equals
             // 100 N, so dividing by 10 gives kN. For example 0.6·1·345·30/10 = 621 kN.
@@ -437,7 +437,7 @@ namespace Cellular_Beam
         /// with a uniform load wuy and k point loads at lcase0. Any other value interpolates the
         /// given values mui and vui.
         /// </summary>
-        private void Input6()
+        private void StationForces()
         {
             shearknp[1] = 0;
             if (cases == 0)
@@ -537,7 +537,7 @@ namespace Cellular_Beam
         /// shear, 2 flexure, 3 Vierendeel, 4 web-post buckling, 5 horizontal shear and 6 web-post
         /// bending. Because the comparison is ≤, a tie goes to the later check.
         /// </summary>
-        private void Input7()
+        private void GoverningUtilization()
         {
             // Results are stored one slot lower than the station. The end stations 1 and n are not
             // reported.
@@ -752,7 +752,7 @@ namespace Cellular_Beam
         /// Marks which stations have an opening. The two ends never do. Stations 2 and n-1 get one
         /// only when display3 - d0/2 is at least d0/2; for d0 = 300 that needs display3 ≥ 300.
         /// </summary>
-        private void Input8()
+        private void MarkOpenings()
         {
             whole[1] = 0;
             for (i = 2; i <= n; i++)

@@ -15,7 +15,7 @@ namespace Cellular_Beam
     public partial class MainWindow : Window
     {
         #region part9 part10 part11
-        private void Input9()
+        private void Deflection()
         {
             //part9.Link strengh or Deflection of beam
             sDLLLmax = 0.0;

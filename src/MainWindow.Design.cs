@@ -267,8 +267,8 @@ namespace Cellular_Beam
             // The span is kept in both metres (lm) and millimetres (lmm). Later code mixes the
             // two, so both must stay in step.
             lmm = lm * 1000;
-            // typeanalysis codes: RCode3 gives 0, RCode2 gives 1, RCode1 gives 2. Input1 treats 2
-            // as the EN 1993 route and everything else as the ASD route.
+            // typeanalysis codes: RCode3 gives 0, RCode2 gives 1, RCode1 gives 2. SelectSection
+            // treats 2 as the EN 1993 route and everything else as the ASD route.
             if (RCode3.IsChecked == true)
             {
                 typeanalysis = 0;
@@ -582,20 +582,20 @@ namespace Cellular_Beam
                     }
                 }
             }
-            // Section selection in Input1 filters the database on Mmaxch and Vmaxch, so the
-            // diagrams must be complete before it runs.
+            // SelectSection filters the database on Mmaxch and Vmaxch, so the diagrams must be
+            // complete before it runs.
             bool t;
-            t = Input1();
+            t = SelectSection();
             if (t == true)
             {
-                Input2();
-                Input3();
-                Input8();
-                Input6();
+                SectionProperties();
+                LocateStations();
+                MarkOpenings();
+                StationForces();
                 #region calculation_criteria
                 if (typeanalysis == 2)
                 {
-                    Input4();
+                    CheckEN1993();
                 }
                 else
                 {
@@ -605,27 +605,27 @@ namespace Cellular_Beam
                     {
                         if (cases == 1)
                         {
-                            Inputcb2();
+                            MomentGradientFromTable();
                         }
                         else
                         {
-                            Inputcb();
+                            MomentGradientFromLoads();
                         }
                     }
                     if (typeanalysis == 0)
                     {
-                        Input5();
+                        CheckAISCLRFD();
                     }
                     else
                     {
-                        Input10();
+                        CheckAISCASD();
                     }
                 }
 
-                // Input9, Input7, UtiCheck and comment run after the code-specific checks, in this
-                // order.
-                Input9();
-                Input7();
+                // Deflection, GoverningUtilization, UtiCheck and comment run after the
+                // code-specific checks, in this order.
+                Deflection();
+                GoverningUtilization();
                 UtiCheck();
                 comment();
                 #endregion calculation_criteria
@@ -655,7 +655,7 @@ namespace Cellular_Beam
         /// yield strength, and derives the opening geometry. Returns false only when the demand
         /// exceeds what the database sections can carry.
         /// </summary>
-        private bool Input1()
+        private bool SelectSection()
         {
             //1
             empa = 210000;

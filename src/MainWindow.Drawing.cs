@@ -511,7 +511,7 @@ namespace Cellular_Beam
             SetWH.Height = (CanvWeightPX + 350);
         }
 
-        private void Input11()
+        private void KeepOriginalUtilization()
         {
             for (int i = 0; i < Utilization.Length; i++)
             {
@@ -525,7 +525,7 @@ namespace Cellular_Beam
             // runs still colour openings by how they stood before the revision.
             if (CountRun == 1)
             {
-                Input11();
+                KeepOriginalUtilization();
                 CountRun++;
             }
 
@@ -617,14 +617,14 @@ namespace Cellular_Beam
                 }
             }
 
-            // Analysis is rerun after the whole array has been changed. The order Input6, the
-            // branch for the analysis type, then Input9 and Input7 is kept so the ratios are
-            // refreshed before the bars are drawn.
-            Input6();
+            // Analysis is rerun after the whole array has been changed. The order StationForces,
+            // the branch for the analysis type, then Deflection and GoverningUtilization is kept
+            // so the ratios are refreshed before the bars are drawn.
+            StationForces();
 
             if (typeanalysis == 2)
             {
-                Input4();
+                CheckEN1993();
             }
             else
             {
@@ -632,26 +632,26 @@ namespace Cellular_Beam
                 {
                     if (cases == 1)
                     {
-                        Inputcb2();
+                        MomentGradientFromTable();
                     }
                     else
                     {
-                        Inputcb();
+                        MomentGradientFromLoads();
                     }
                 }
 
                 if (typeanalysis == 0)
                 {
-                    Input5();
+                    CheckAISCLRFD();
                 }
                 else
                 {
-                    Input10();
+                    CheckAISCASD();
                 }
             }
 
-            Input9();
-            Input7();
+            Deflection();
+            GoverningUtilization();
 
             double MaxPX = ImgTopPX + 200d;
             double CurUtilPX = MaxPX;

@@ -14,7 +14,7 @@ namespace Cellular_Beam
 		/// demand-to-capacity ratios; whole[c] of 0 means no opening at that section, 1 means an
 		/// opening.
 		/// </summary>
-		private void Input5()
+		private void CheckAISCLRFD()
 		{
 			// Solid-web shear capacity, 0.6*Fy*Aw*Cv; the division by 10 turns MPa*cm2 into kN.
 			vnknwoholeaisc = 0.6 * cv1 * fympa * awcm21 / 10;

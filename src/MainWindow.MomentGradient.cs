@@ -25,7 +25,7 @@ namespace Cellular_Beam
         /// run. Results land in cb (the smallest segment value, limited to 1..3), in
         /// cbx[1..numberLb] and in mmaxview.
         /// </summary>
-        private void Inputcb2()
+        private void MomentGradientFromTable()
         {
             // A ratio that is not whole gives its whole part plus one segment: for lm = 10 and
             // lbm = 4 the ratio is 2.5, and for lm = 10.4 it is 2.6; both give numberLb = 3. The
@@ -421,11 +421,12 @@ namespace Cellular_Beam
         }
 
         /// <summary>
-        /// Computes the same factor as Inputcb2, but builds the moments directly from a simply
-        /// supported span lm. It uses the uniform load wuy and k point loads puy[g] at positions
-        /// lcase0[g], indexed from 1. With k = 0 only the uniform-load part contributes.
+        /// Computes the same factor as MomentGradientFromTable, but builds the moments directly
+        /// from a simply supported span lm. It uses the uniform load wuy and k point loads puy[g]
+        /// at positions lcase0[g], indexed from 1. With k = 0 only the uniform-load part
+        /// contributes.
         /// </summary>
-        private void Inputcb()
+        private void MomentGradientFromLoads()
         {
             //tinh so case load
             if (lm / lbm == Convert.ToInt32(lm / lbm))

@@ -367,7 +367,7 @@ namespace Cellular_Beam
             var lengthLabel = new System.Windows.Controls.TextBlock();
             lengthLabel.Text = "Unbraced Length Lb";
             CLength = new System.Windows.Controls.ComboBox();
-            // Input1 compares the chosen text with these eleven entries.
+            // SelectSection compares the chosen text with these eleven entries.
             foreach (string length in new string[] { "0", "L", "L/2", "L/3", "L/4", "L/5", "L/6", "L/7", "L/8", "L/9", "L/10" })
             {
                 var item = new System.Windows.Controls.ComboBoxItem();

@@ -21,7 +21,7 @@ namespace Cellular_Beam
     /// </summary>
     public partial class MainWindow : Window
     {
-        private void Input2()
+        private void SectionProperties()
         {
             // This section covers the full-section flange and web slenderness, the compact and
             // noncompact limits, and the shear coefficient Cv, in mm, with section properties
@@ -122,7 +122,7 @@ namespace Cellular_Beam
             areashearaisc = awtcm2;
         }
 
-        private void Input3()
+        private void LocateStations()
         {
             location[1] = 1;
             X[1] = 0;
@@ -242,7 +242,7 @@ namespace Cellular_Beam
         }
 
 
-        private void Input4()
+        private void CheckEN1993()
         {
             vnknwoholeen1993 = (hmm * twmm * fympa) / (1000 * Math.Pow(3, 0.5));
             if (btf1 <= 10 * ei && hctw1 <= 83 * ei)
@@ -299,8 +299,8 @@ namespace Cellular_Beam
                 Ixcm42[i] /= Math.Pow(10, 4);
                 sxcm32[i] = Ixcm42[i] / (hmm / 20);
                 j0cm42[i] = (2 * bfmm * (Math.Pow(tfmm, 3)) + (Math.Pow(twmm, 3)) * (hmm - 2 * tfmm)) / (3 * Math.Pow(10, 4)) - 0.9 * d0mm * (Math.Pow(twmm, 3)) / (3 * (Math.Pow(10, 4)));
-                // factor2 is fixed at 1 in Input2, so this branch always takes the unreduced
-                // j0cm42.
+                // factor2 is fixed at 1 in SectionProperties, so this branch always takes the
+                // unreduced j0cm42.
                 if (factor2 >= 0.9)
                     jcm42[i] = j0cm42[i];
                 else jcm42[i] = factor1 * j0cm42[i];

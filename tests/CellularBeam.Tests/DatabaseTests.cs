@@ -9,8 +9,9 @@ using Xunit;
 namespace CellularBeam.Tests
 {
     /// <summary>
-    /// Input1 queries tbl_H through Jet, which does not run here, so these read the shipped dBase
-    /// IV tables directly and hold them to what Input1 and the section dialog expect of them.
+    /// SelectSection queries tbl_H through Jet, which does not run here, so these read the shipped
+    /// dBase IV tables directly and hold them to what SelectSection and the section dialog expect
+    /// of them.
     /// </summary>
     public class DatabaseTests
     {
@@ -51,13 +52,13 @@ namespace CellularBeam.Tests
         }
 
         [Fact]
-        public void SectionTablesMeetInput1()
+        public void SectionTablesMeetSelectSection()
         {
             List<string> h, i;
             List<Dictionary<string, string>> rows = Read("tbl_H.dbf", out h);
             Read("tbl_I.dbf", out i);
 
-            // Input1 reads column 1 as the name and columns 2 to 14 as the properties.
+            // SelectSection reads column 1 as the name and columns 2 to 14 as the properties.
             Assert.Equal(new[] { "H_NUMBER", "H_NAME" }.Concat(Properties).Concat(new[] { "EN_MN", "EN_VN", "AISC_MN", "AISC_VN" }), h);
             Assert.Equal(new[] { "I_NUMBER", "I_NAME" }.Concat(Properties), i);
 
@@ -68,7 +69,7 @@ namespace CellularBeam.Tests
                 foreach (string name in new[] { "WEIGHT", "EN_MN", "EN_VN", "AISC_MN", "AISC_VN" })
                     Assert.True(Number(order[r], name) > Number(order[r - 1], name), name + " of " + order[r]["H_NAME"]);
 
-            // The heaviest holds the limits that Input1 checks before it queries.
+            // The heaviest holds the limits that SelectSection checks before it queries.
             Dictionary<string, string> heaviest = order.Last();
             Assert.Equal(6015.66, Number(heaviest, "EN_MN"));
             Assert.Equal(6015.66, Number(heaviest, "AISC_MN"));
