@@ -14,10 +14,10 @@ namespace Cellular_Beam
     /// </summary>
     public partial class MainWindow : Window
     {
-        #region part9 part10 part11
+        #region deflection_comment_draw
         private void Deflection()
         {
-            //part9.Link strengh or Deflection of beam
+            //Link strengh or Deflection of beam
             sDLLLmax = 0.0;
             SLLmax = 0.0;
             Ratiototalallowmax = new double[2];
@@ -202,7 +202,7 @@ namespace Cellular_Beam
         }
         private void comment()
         {
-            //-----==== Part10: Comment ====----
+            //-----==== Comment ====----
             int[] c = new int[4] { 0, 0, 0, 0 };
             int t = 0;
             for (int i = 1; i <= noholes; i++)
@@ -617,7 +617,7 @@ namespace Cellular_Beam
                 AllowableInLL = 0;
             }
         }
-        // Part 11: Draw graphic
+        // Draw graphic
         private void DrawAnalyse()
         {
             canGraph.Children.Clear();

@@ -657,7 +657,6 @@ namespace Cellular_Beam
         /// </summary>
         private bool SelectSection()
         {
-            //1
             empa = 210000;
             gmpa = 80770;
             allowabledeflectionindex = 240;
@@ -927,19 +926,14 @@ namespace Cellular_Beam
                 }
             }
             #region calculation
-            //6
             lbcm = lbm * 100;
             // Converts weight in kg/m to self-weight in kN/m. For example, 50 kg/m gives 0.4905
             // kN/m.
             wt = weight * 9.81 / 1000;//kN / m
-            //3
             e = d0mm / 2 - Math.Pow((Math.Pow((d0mm / 2), 2) - Math.Pow(((smm - d0mm) / 2), 2)), 0.5);//mm
-            //4
             hmm = dmm + d0mm / 2 - e;//mm
-            //26
             stmm = (hmm - d0mm) / 2;//mm //h2
             s0 = smm - d0mm;
-            //5
             if (smm == 0)//mm
             {
                 display1 = 0;
@@ -973,7 +967,6 @@ namespace Cellular_Beam
                 display3 = (lm * 1000 - smm * (noholes - 1)) / 2;
             }
             hm = hmm / 1000;
-            //8
             display31 = noholes / 2.0;
             if ((noholes / 2) == display31)
             {
@@ -992,9 +985,7 @@ namespace Cellular_Beam
                 n = noholes + 2;
             }
 
-            //18
             iycm4x = (((2 * tfmm * (Math.Pow(bfmm, 3))) + ((Math.Pow(twmm, 3)) * (hmm - (2 * tfmm) - (0.9 * d0mm)))) / 12) / Math.Pow(10, 4);//cm4
-            //16
             ei = Math.Pow(235 / fympa, 0.5);//Non Dimension
             i0effmm = 0.7 * d0mm;
 
@@ -1008,7 +999,7 @@ namespace Cellular_Beam
             }
             else
             {
-                stlimit = 10 * twmm * ei / (Math.Pow((1 - Math.Pow((32 * twmm * ei / i0effmm), 2)), 0.5)) + tfmm;//mm//19 //th2l
+                stlimit = 10 * twmm * ei / (Math.Pow((1 - Math.Pow((32 * twmm * ei / i0effmm), 2)), 0.5)) + tfmm;//mm //th2l
             }
             // The smaller of the 0.9·d0 tee depth and the limit is used. The limit only applies
             // when 0.7·d0 exceeds 32·tw·ε.

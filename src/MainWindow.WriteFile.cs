@@ -14,7 +14,7 @@ using Point = System.Windows.Point;
 using System.Xaml;
 using System.Net.NetworkInformation;
 
-#region declare_global_variable
+#region writefile
 namespace Cellular_Beam
 {
     /// Interaction logic for MainWindow.xaml
@@ -329,6 +329,4 @@ namespace Cellular_Beam
 		}
 	}
 }
-#endregion
-#region end
 #endregion
