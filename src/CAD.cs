@@ -441,7 +441,7 @@ namespace Cellular_Beam
             // reportViewer1
             // 
             this.reportViewer1.Dock = System.Windows.Forms.DockStyle.Fill;
-            this.reportViewer1.LocalReport.ReportEmbeddedResource = "Cellular_Beam.ReportPage8.rdlc";
+            this.reportViewer1.LocalReport.ReportEmbeddedResource = "Cellular_Beam.ReportCAD1.rdlc";
             this.reportViewer1.Location = new System.Drawing.Point(0, 0);
             this.reportViewer1.Name = "reportViewer1";
             this.reportViewer1.ShowBackButton = false;

@@ -21,7 +21,7 @@ namespace Cellular_Beam
         private double[,] xL, xL1;
         private double _allowableindexDLLL = 0;
         private double _allowableindexLL = 0;
-        private double Fac = 0;
+        private double FacDLA = 0;
         private double _facDL = 0;
         private double FacLLA = 0;
         private double _facLL = 0;
@@ -169,7 +169,7 @@ namespace Cellular_Beam
             allowableindexDLLL = alldlll;
             allowableindexLL = allll;
             Type = type;
-            Fac = facDL;
+            FacDLA = facDL;
             FacLLA = facLL;
             
             // Values are shown rounded to two places, e.g. 2.345 shows as "2.35". Zero is shown as
@@ -502,7 +502,7 @@ namespace Cellular_Beam
                     LL.Text = Convert.ToString(allowableindexLL);
                 }
                 
-                if (Fac == 0)
+                if (FacDLA == 0)
                 {
                     if (Type == 2)
                     {
@@ -520,8 +520,8 @@ namespace Cellular_Beam
                 }
                 else
                 {
-                    LCF.Text = Fac.ToString();
-                    FacDL = Convert.ToDouble(Fac.ToString());
+                    LCF.Text = FacDLA.ToString();
+                    FacDL = Convert.ToDouble(FacDLA.ToString());
                 }
             }
             else

@@ -21,36 +21,36 @@ namespace Cellular_Beam
         Excel.Range range;
         Object[,] valueArray;//เก็บข้อมูลใน excel
 
-        private string o;
+        private string okCheck;
         public string OK_CHECK
         {
-            get { return o; }
-            set { o = value; }
+            get { return okCheck; }
+            set { okCheck = value; }
         }
 
         string filename = null;
-        int HeaderWeight=87;
-        int r;
+        int HeaderWidth=87;
+        int k;
         public int K
         {
-            get {return r;}
-            set {r = value;}
+            get {return k;}
+            set {k = value;}
         }
         /// <summary>
         /// Rows are stored from index 1 up to K; row 0 is never written by this dialog, so a
         /// 200-row array holds at most 199 entries.
         /// </summary>
-        double[,] s;
+        double[,] xs;
         public double[,] XS
         {
-            get { return s;}
-            set { s = value; }
+            get { return xs;}
+            set { xs = value; }
         }
-        int u;
+        int radioCheck;
         public int radio_check
         {
-             get {return u;}
-            set {u = value;}
+             get {return radioCheck;}
+            set {radioCheck = value;}
         }
 
         /// <summary>
@@ -133,7 +133,7 @@ namespace Cellular_Beam
             {
                 myList.Add(new ItemAllMV(Convert.ToDouble(valueArray[i, 1]), Convert.ToDouble(valueArray[i, 2]), Convert.ToDouble(valueArray[i, 3])));
             }
-            Grid.ColumnWidth = HeaderWeight;
+            Grid.ColumnWidth = HeaderWidth;
             Grid.ItemsSource = myList;
             Grid.Columns[0].Header = "X(m)";
             Grid.Columns[1].Header = "Mu(kNm)";
@@ -245,7 +245,7 @@ namespace Cellular_Beam
                     myList.Add(new ItemAllMV(XS[i, 0], XS[i, 1], XS[i, 2]));
                 }
 
-                Grid.ColumnWidth = HeaderWeight;
+                Grid.ColumnWidth = HeaderWidth;
                 Grid.ItemsSource = myList;
                 Grid.Columns[0].Header = "X(m)";
                 Grid.Columns[1].Header = "Mu(kNm)";
@@ -275,7 +275,7 @@ namespace Cellular_Beam
                     myList.Add(new ItemAllMV(XS[i, 0], XS[i, 1], XS[i, 2]));
                 }
 
-                Grid.ColumnWidth = HeaderWeight;
+                Grid.ColumnWidth = HeaderWidth;
                 Grid.ItemsSource = myList;
                 Grid.Columns[0].Header = "X(m)";
                 Grid.Columns[1].Header = "Mu(kNm)";
@@ -302,7 +302,7 @@ namespace Cellular_Beam
                     myList.Add(new ItemAllMV(XS[i, 0], XS[i, 1], XS[i, 2]));
                 }
 
-                Grid.ColumnWidth = HeaderWeight;
+                Grid.ColumnWidth = HeaderWidth;
                 Grid.ItemsSource = myList;
                 Grid.Columns[0].Header = "X(m)";
                 Grid.Columns[1].Header = "Mu(kNm)";
@@ -322,7 +322,7 @@ namespace Cellular_Beam
             {
                 myList.Add(new ItemAllMV(0.0,0.0,0.0));
             }
-            Grid.ColumnWidth = HeaderWeight;
+            Grid.ColumnWidth = HeaderWidth;
             Grid.ItemsSource = myList;
             Grid.Columns[0].Header = "X(m)";
             Grid.Columns[1].Header = "Mu(kNm)";

@@ -238,12 +238,12 @@ namespace Cellular_Beam
         private double[] ValueDB;
         private int index_H;
         private int index_I;
-        private string[] be;
+        private string[] reports;
 
         public string[] Reports
         {
-            get { return be; }
-            set { be = value; }
+            get { return reports; }
+            set { reports = value; }
         }
 
         #region exportdesignresult

@@ -498,17 +498,16 @@ namespace Cellular_Beam
                 }
             }
 
-            // The names are swapped: CanvWeightPX comes from the window height and sets
-            // canGraph.Height, and CanvHeightPX comes from the window width. The canvas is sized
-            // from the window's current layout, so it must already be measured.
-            double CanvWeightPX = ((Panel)Application.Current.MainWindow.Content).ActualHeight - 210;
-            double CanvHeightPX = ((Panel)Application.Current.MainWindow.Content).ActualWidth - 300;
-            canGraph.Height = CanvWeightPX;
-            canGraph.Width = CanvHeightPX;
+            // The canvas is sized from the window's current layout, so it must already be
+            // measured.
+            double CanvHeightPX = ((Panel)Application.Current.MainWindow.Content).ActualHeight - 210;
+            double CanvWidthPX = ((Panel)Application.Current.MainWindow.Content).ActualWidth - 300;
+            canGraph.Height = CanvHeightPX;
+            canGraph.Width = CanvWidthPX;
             // SetWH is sized to the beam length plus 300 px of margin, so a long beam can scroll
             // rather than be cut off.
             SetWH.Width = ((lmm / 10) + 300);
-            SetWH.Height = (CanvWeightPX + 350);
+            SetWH.Height = (CanvHeightPX + 350);
         }
 
         private void KeepOriginalUtilization()
@@ -690,12 +689,12 @@ namespace Cellular_Beam
                 }
             }
 
-            double CanvWeightPX = ((Panel)Application.Current.MainWindow.Content).ActualHeight - 210;
-            double CanvHeightPX = ((Panel)Application.Current.MainWindow.Content).ActualWidth - 300;
-            canGraph.Height = CanvWeightPX;
-            canGraph.Width = CanvHeightPX;
+            double CanvHeightPX = ((Panel)Application.Current.MainWindow.Content).ActualHeight - 210;
+            double CanvWidthPX = ((Panel)Application.Current.MainWindow.Content).ActualWidth - 300;
+            canGraph.Height = CanvHeightPX;
+            canGraph.Width = CanvWidthPX;
             SetWH.Width = ((lmm / 10) + 300);
-            SetWH.Height = (CanvWeightPX + 350);
+            SetWH.Height = (CanvHeightPX + 350);
 
             UtiCheck();
             comment();
