@@ -49,12 +49,11 @@ namespace Cellular_Beam
             Document doc = null;
             PdfCopy pdfCpy = null;
             PdfImportedPage page;
-            string outFile = Path;
 
             // The output file is created and truncated before any input is read. A merge that
             // fails partway still replaces whatever file was at Path.
             doc = new Document();
-            FileStream output = new FileStream(outFile, FileMode.Create);
+            FileStream output = new FileStream(Path, FileMode.Create);
             pdfCpy = new PdfCopy(doc,
             output);
             doc.Open();
@@ -66,9 +65,9 @@ namespace Cellular_Beam
                     // The page count sets the upper bound of the 1-based import loop below. It has
                     // to agree with the page count PdfReader sees, or GetImportedPage is asked for
                     // a page number outside the file.
-                    int pageOfFile = page_out_page(lstFiles[i].ToString());
+                    int pageOfFile = page_out_page(lstFiles[i]);
 
-                    reader = new PdfReader(lstFiles[i].ToString());
+                    reader = new PdfReader(lstFiles[i]);
 
                     // iTextSharp numbers pages from 1, so the loop runs from 1 through pageOfFile
                     // inclusive.
@@ -111,8 +110,6 @@ namespace Cellular_Beam
             using (FileStream fs = new FileStream(PDFPath, FileMode.Create))
             {
                 fs.Write(bytes, 0, bytes.Length);
-                fs.Dispose();
-                fs.Close();
             }
         }
         /// <summary>
@@ -196,7 +193,7 @@ namespace Cellular_Beam
             // textBox1 starts as "1", so Page becomes 1 here. Text that is not a number makes
             // Convert.ToInt32 throw FormatException. After this point Page is never read back from
             // textBox1, so typing in the box does not change the page.
-            Page = (Convert.ToInt32(Convert.ToInt32(textBox1.Text)));
+            Page = Convert.ToInt32(textBox1.Text);
             if (Page == 1)
             {
                 reportViewer1.LocalReport.ReportEmbeddedResource = "Cellular_Beam.ReportCAD1.rdlc";

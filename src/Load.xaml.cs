@@ -241,7 +241,7 @@ namespace Cellular_Beam
             else
             {
                 LCF.Text = facDL.ToString();
-                FacDL = Convert.ToDouble(facDL.ToString());
+                FacDL = facDL;
             }
 
             if (facLL == 0)
@@ -262,7 +262,7 @@ namespace Cellular_Beam
             else
             {
                 TDLLL.Text = facLL.ToString();
-                FacLL = Convert.ToDouble(facLL.ToString());
+                FacLL = facLL;
             }
 
             // Shows the hint for the active type. All three hints share one grid cell and start
@@ -436,12 +436,9 @@ namespace Cellular_Beam
             var items = QDataGrid.ItemsSource as List<ItemAllMV>;
             for (int i = 0; i < QDataGrid.Items.Count; i++)
             {
-                double Xm = items[i].Xm;
-                double DL = items[i].Dl;
-                double Ll = items[i].LL;
-                XL[i, 0] = Convert.ToDouble(Xm);
-                XL[i, 1] = Convert.ToDouble(DL);
-                XL[i, 2] = Convert.ToDouble(Ll);
+                XL[i, 0] = items[i].Xm;
+                XL[i, 1] = items[i].Dl;
+                XL[i, 2] = items[i].LL;
             }
             // Each deflection limit falls back on its own default when its box is empty or holds
             // no number: 240 for DL + LL and 360 for LL.
@@ -521,7 +518,7 @@ namespace Cellular_Beam
                 else
                 {
                     LCF.Text = FacDLA.ToString();
-                    FacDL = Convert.ToDouble(FacDLA.ToString());
+                    FacDL = FacDLA;
                 }
             }
             else
@@ -553,7 +550,7 @@ namespace Cellular_Beam
                 else
                 {
                     TDLLL.Text = FacLLA.ToString();
-                    FacLL = Convert.ToDouble(FacLLA.ToString());
+                    FacLL = FacLLA;
                 }
             }
             else

@@ -127,17 +127,16 @@ namespace Cellular_Beam
             range = xlWorkSheet.UsedRange;
             valueArray = (Object[,])range.Value2;
 
-            DataGrid Grid = GridUpload;
             List<ItemAllMV> myList = new List<ItemAllMV>();
             for (int i = 2; i <= valueArray.GetLength(0); i++)
             {
                 myList.Add(new ItemAllMV(Convert.ToDouble(valueArray[i, 1]), Convert.ToDouble(valueArray[i, 2]), Convert.ToDouble(valueArray[i, 3])));
             }
-            Grid.ColumnWidth = HeaderWidth;
-            Grid.ItemsSource = myList;
-            Grid.Columns[0].Header = "X(m)";
-            Grid.Columns[1].Header = "Mu(kNm)";
-            Grid.Columns[2].Header = "Vu(kN)";
+            GridUpload.ColumnWidth = HeaderWidth;
+            GridUpload.ItemsSource = myList;
+            GridUpload.Columns[0].Header = "X(m)";
+            GridUpload.Columns[1].Header = "Mu(kNm)";
+            GridUpload.Columns[2].Header = "Vu(kN)";
 
             xlWorkBook.Close(false);
             xlApp.Quit();
@@ -166,12 +165,9 @@ namespace Cellular_Beam
                
                 for (int i = 0; i < GridUpload.Items.Count; i++)
                 {
-                    double ValueX = myListMV[i].Xm;
-                    double ValueD = myListMV[i].Dl;
-                    double ValueL = myListMV[i].LL;
-                    XS[myCount, 0] = ValueX;
-                    XS[myCount, 1] = ValueD;
-                    XS[myCount, 2] = ValueL;
+                    XS[myCount, 0] = myListMV[i].Xm;
+                    XS[myCount, 1] = myListMV[i].Dl;
+                    XS[myCount, 2] = myListMV[i].LL;
                     myCount += 1;
                 }
                 // In spreadsheet mode K is the grid's row count, e.g. 12 rows give K = 12 with
@@ -189,12 +185,9 @@ namespace Cellular_Beam
                 List<ItemAllMV> myListMV = this.GridUpload.ItemsSource as List<ItemAllMV>;
                 for (int i = 0; i < GridUpload.Items.Count ; i++)
                 {
-                    double ValueX = myListMV[i].Xm;
-                    double ValueD = myListMV[i].Dl;
-                    double ValueL = myListMV[i].LL;
-                    XS[myCount, 0] = ValueX;
-                    XS[myCount, 1] = ValueD;
-                    XS[myCount, 2] = ValueL;
+                    XS[myCount, 0] = myListMV[i].Xm;
+                    XS[myCount, 1] = myListMV[i].Dl;
+                    XS[myCount, 2] = myListMV[i].LL;
                     myCount += 1;
                 }
 
@@ -236,8 +229,6 @@ namespace Cellular_Beam
             }
             else
             {
-                DataGrid Grid = GridUpload;
-
                 List<ItemAllMV> myList = new List<ItemAllMV>();
                 // Reads XS[1..K]; K must stay below the first dimension of XS or indexing throws.
                 for (int i = 1; i <= K; i++)
@@ -245,11 +236,11 @@ namespace Cellular_Beam
                     myList.Add(new ItemAllMV(XS[i, 0], XS[i, 1], XS[i, 2]));
                 }
 
-                Grid.ColumnWidth = HeaderWidth;
-                Grid.ItemsSource = myList;
-                Grid.Columns[0].Header = "X(m)";
-                Grid.Columns[1].Header = "Mu(kNm)";
-                Grid.Columns[2].Header = "Vu(kN)";
+                GridUpload.ColumnWidth = HeaderWidth;
+                GridUpload.ItemsSource = myList;
+                GridUpload.Columns[0].Header = "X(m)";
+                GridUpload.Columns[1].Header = "Mu(kNm)";
+                GridUpload.Columns[2].Header = "Vu(kN)";
             }
         }
         //เลือกให้ติ้ก radiobutton วิธีออกแบบ
@@ -267,19 +258,17 @@ namespace Cellular_Beam
             }
             else
             {
-                DataGrid Grid = GridUpload;
-
                 List<ItemAllMV> myList = new List<ItemAllMV>();
                 for (int i = 1; i <= K; i++)
                 {
                     myList.Add(new ItemAllMV(XS[i, 0], XS[i, 1], XS[i, 2]));
                 }
 
-                Grid.ColumnWidth = HeaderWidth;
-                Grid.ItemsSource = myList;
-                Grid.Columns[0].Header = "X(m)";
-                Grid.Columns[1].Header = "Mu(kNm)";
-                Grid.Columns[2].Header = "Vu(kN)";
+                GridUpload.ColumnWidth = HeaderWidth;
+                GridUpload.ItemsSource = myList;
+                GridUpload.Columns[0].Header = "X(m)";
+                GridUpload.Columns[1].Header = "Mu(kNm)";
+                GridUpload.Columns[2].Header = "Vu(kN)";
             }
         }
         //เปิดจอ
@@ -294,19 +283,17 @@ namespace Cellular_Beam
             }
             else
             {
-                DataGrid Grid = GridUpload;
-
                 List<ItemAllMV> myList = new List<ItemAllMV>();
                 for (int i = 1; i <= K; i++)
                 {
                     myList.Add(new ItemAllMV(XS[i, 0], XS[i, 1], XS[i, 2]));
                 }
 
-                Grid.ColumnWidth = HeaderWidth;
-                Grid.ItemsSource = myList;
-                Grid.Columns[0].Header = "X(m)";
-                Grid.Columns[1].Header = "Mu(kNm)";
-                Grid.Columns[2].Header ="Vu(kN)";
+                GridUpload.ColumnWidth = HeaderWidth;
+                GridUpload.ItemsSource = myList;
+                GridUpload.Columns[0].Header = "X(m)";
+                GridUpload.Columns[1].Header = "Mu(kNm)";
+                GridUpload.Columns[2].Header ="Vu(kN)";
             }
         }
 
@@ -315,18 +302,17 @@ namespace Cellular_Beam
         /// </summary>
         private void genDataGrid(int Row)
         {
-            DataGrid Grid = GridUpload;
             List<ItemAllMV> myList = new List<ItemAllMV>();
            
             for (int i = 1; i <= Row; i++)
             {
                 myList.Add(new ItemAllMV(0.0,0.0,0.0));
             }
-            Grid.ColumnWidth = HeaderWidth;
-            Grid.ItemsSource = myList;
-            Grid.Columns[0].Header = "X(m)";
-            Grid.Columns[1].Header = "Mu(kNm)";
-            Grid.Columns[2].Header = "Vu(kN)";
+            GridUpload.ColumnWidth = HeaderWidth;
+            GridUpload.ItemsSource = myList;
+            GridUpload.Columns[0].Header = "X(m)";
+            GridUpload.Columns[1].Header = "Mu(kNm)";
+            GridUpload.Columns[2].Header = "Vu(kN)";
         }
 
         //เพิ่ม row ตขางdatagrid

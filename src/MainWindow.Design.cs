@@ -584,9 +584,7 @@ namespace Cellular_Beam
             }
             // SelectSection filters the database on Mmaxch and Vmaxch, so the diagrams must be
             // complete before it runs.
-            bool t;
-            t = SelectSection();
-            if (t == true)
+            if (SelectSection())
             {
                 SectionProperties();
                 LocateStations();
@@ -795,7 +793,6 @@ namespace Cellular_Beam
 
                         vdb = dr[1].ToString();
 
-                        double small2;
                         // Database sections always get d0 = d and s = 1.5·d0. For example, d = 400
                         // mm gives d0 = 400 mm and s = 600 mm.
                         ratiod0dmm = 1;
@@ -804,10 +801,8 @@ namespace Cellular_Beam
                         smm = ratiosd0 * d0mm;
                         ValueDB = new double[25];
 
-                        small2 = Math.Round(Convert.ToDouble(dr[3].ToString()), 2);
-
                         ValueDB[0] = Math.Round(Convert.ToDouble(dr[2].ToString()), 2);
-                        ValueDB[1] = Math.Round(small2, 2);
+                        ValueDB[1] = Math.Round(Convert.ToDouble(dr[3].ToString()), 2);
                         ValueDB[2] = Math.Round(Convert.ToDouble(dr[4].ToString()), 2);
                         ValueDB[3] = Math.Round(Convert.ToDouble(dr[5].ToString()), 2);
                         ValueDB[4] = Math.Round(Convert.ToDouble(dr[6].ToString()), 2);

@@ -14,7 +14,7 @@ namespace Cellular_Beam
         private void setScaleH(double x1, double x2, double y1, double y2)
         {
             TextBlock scale = new TextBlock();
-            scale.Text = Convert.ToString(Convert.ToInt32(hmm)) + "mm";
+            scale.Text = Convert.ToInt32(hmm) + "mm";
             scale.Foreground = Brushes.Blue;
             scale.FontSize = 20;
             canGraph.Children.Add(scale);

@@ -229,10 +229,9 @@ namespace Cellular_Beam {
                     numloc,
                     whole);
                 no1.ShowDialog();
-                int number = no1.number;
                 // The report is built as soon as the dialog closes, whichever button closed it.
                 // Only button 1 then opens the viewer.
-                this.setReport(number, no1.no);
+                this.setReport(no1.number, no1.no);
                 if (no1.button == 1) {
                     ReportView rView = new ReportView(this.Reports, 2);
                     rView.ShowDialog();
@@ -246,8 +245,7 @@ namespace Cellular_Beam {
                     numloc,
                     whole);
                 no2.ShowDialog();
-                int number2 = no2.number;
-                this.ReportAISC(number2, no2.no);
+                this.ReportAISC(no2.number, no2.no);
                 if (no2.button == 1) {
                     ReportView rView = new ReportView(this.Reports, 1);
                     rView.ShowDialog();
@@ -261,8 +259,7 @@ namespace Cellular_Beam {
                     numloc,
                     whole);
                 no3.ShowDialog();
-                int number3 = no3.number;
-                this.ReportAISC(number3, no3.no);
+                this.ReportAISC(no3.number, no3.no);
                 if (no3.button == 1) {
                     ReportView rView = new ReportView(this.Reports, 0);
                     rView.ShowDialog();
@@ -568,11 +565,11 @@ namespace Cellular_Beam {
             // Slot 23 holds vdb when tpl_H is 1, and vdbI otherwise.
             if (this.tpl_H == 1)
             {
-                valueCAD[23] = Convert.ToString(this.vdb);
+                valueCAD[23] = this.vdb;
             }
             else
             {
-                valueCAD[23] = Convert.ToString(this.vdbI);
+                valueCAD[23] = this.vdbI;
             }
             // Slots 24 to 34 (11 slots) take positive IndexU entries in order. j moves on only
             // after a positive entry, so from the first non-positive entry onward the remaining
