@@ -816,15 +816,15 @@ namespace Cellular_Beam
                         ValueDB[12] = Math.Round(Convert.ToDouble(dr[14].ToString()), 2);
                         ValueDB[13] = d0mm;
                         ValueDB[14] = smm;
-                        usr1 = 1;
+                        userD0Ratio = 1;
 
-                        usr2 = 1.5;
-                        usr3 = d0mm;
-                        usr4 = smm;
-                        ucm1 = 1;
-                        ucm2 = 0;
-                        ucm3 = 1;
-                        ucm4 = 0;
+                        userSRatio = 1.5;
+                        userD0mm = d0mm;
+                        userSmm = smm;
+                        byD0Ratio = 1;
+                        byD0mm = 0;
+                        bySRatio = 1;
+                        bySmm = 0;
                         i1++;
 
                         #endregion

@@ -86,14 +86,14 @@ namespace Cellular_Beam
                         tpl_H = 1;
                         tpl_I = 0;
                         vdb = data[5];
-                        usr1 = Convert.ToDouble(data[6]);
-                        usr2 = Convert.ToDouble(data[7]);
-                        usr3 = Convert.ToDouble(data[8]);
-                        usr4 = Convert.ToDouble(data[9]);
-                        ucm1 = Convert.ToInt32(data[10]);
-                        ucm2 = Convert.ToInt32(data[11]);
-                        ucm3 = Convert.ToInt32(data[12]);
-                        ucm4 = Convert.ToInt32(data[13]);
+                        userD0Ratio = Convert.ToDouble(data[6]);
+                        userSRatio = Convert.ToDouble(data[7]);
+                        userD0mm = Convert.ToDouble(data[8]);
+                        userSmm = Convert.ToDouble(data[9]);
+                        byD0Ratio = Convert.ToInt32(data[10]);
+                        byD0mm = Convert.ToInt32(data[11]);
+                        bySRatio = Convert.ToInt32(data[12]);
+                        bySmm = Convert.ToInt32(data[13]);
                         // Fields 14 to 26 are not stored in index order: 19 and 20 go to slots 9
                         // and 10, 21 to 23 go to slots 6 to 8, and 24 goes to slot 0. Keep this
                         // mapping in step with the writer.
@@ -119,14 +119,14 @@ namespace Cellular_Beam
                         tpl_H = 0;
                         tpl_I = 1;
                         vdbI = data[5];
-                        usr1 = Convert.ToDouble(data[6]);
-                        usr2 = Convert.ToDouble(data[7]);
-                        usr3 = Convert.ToDouble(data[8]);
-                        usr4 = Convert.ToDouble(data[9]);
-                        ucm1 = Convert.ToInt32(data[10]);
-                        ucm2 = Convert.ToInt32(data[11]);
-                        ucm3 = Convert.ToInt32(data[12]);
-                        ucm4 = Convert.ToInt32(data[13]);
+                        userD0Ratio = Convert.ToDouble(data[6]);
+                        userSRatio = Convert.ToDouble(data[7]);
+                        userD0mm = Convert.ToDouble(data[8]);
+                        userSmm = Convert.ToDouble(data[9]);
+                        byD0Ratio = Convert.ToInt32(data[10]);
+                        byD0mm = Convert.ToInt32(data[11]);
+                        bySRatio = Convert.ToInt32(data[12]);
+                        bySmm = Convert.ToInt32(data[13]);
                         ValueDB = new double[200];
                         ValueDB[1] = Convert.ToDouble(data[14]);
                         ValueDB[2] = Convert.ToDouble(data[15]);
@@ -427,7 +427,7 @@ namespace Cellular_Beam
             mrhknm = new double[200];
             mrhmch = new double[200]; MnhkNm = new double[200]; inetcm4 = 0.0; deflmm = 0.0; lh = 0.0; afaw = 0.0; c1 = 0.0; c11 = 0.0; c2 = 0.0; c3 = 0.0; usedc = 0.0; totaldelfmm = 0.0; d0h = 0.0; hl = 0.0; wyadddeflmm = 0.0;
             wytotaldeflmm = 0.0; sub18 = 0.0; sub19 = 0.0; sub20 = 0.0; sub21 = 0.0; pdeflmm = 0.0; padddeflmm = 0.0; ptotaldeflmm = 0.0; totaldeflmm = 0.0; allowdeflmm = 0.0; deflectiontotalallow = 0.0;
-            sub22 = 0.0; sub23 = 0.0; sub24 = 0.0; wdeflecmm = new double[200]; pdeflecmm = new double[200]; usr1 = 0.0; usr2 = 0.0; usr3 = 0.0; usr4 = 0.0; ch_mv = 0; XSDB = new double[200, 3];
+            sub22 = 0.0; sub23 = 0.0; sub24 = 0.0; wdeflecmm = new double[200]; pdeflecmm = new double[200]; userD0Ratio = 0.0; userSRatio = 0.0; userD0mm = 0.0; userSmm = 0.0; ch_mv = 0; XSDB = new double[200, 3];
             dataxii = 0.0; Mii = new double[200]; Vii = new double[200]; xii = new double[200]; Miiw = new double[200]; Miip = new double[200]; Viiw = new double[200]; Viip = new double[200];
             FactorLL = 0.0; FactorDL = 0.0; AllowableInLL = 0.0; AllowableInDLLL = 0.0; sallLL = 0.0; sallDLLL = 0.0; sDLLLmax = 0.0; SLLmax = 0.0; DLLLDeflection = new double[200]; DLLLDeflectionw = new double[200];
             DLLLDeflectionp = new double[200]; LLDeflection = new double[200]; LLDeflectionw = new double[200]; LLDeflectionp = new double[200]; p = new double[200];
@@ -451,8 +451,9 @@ namespace Cellular_Beam
             CountRun = 1;
             UtilizationOLD = new double[200];
             btnCloseCheck = 0;
-            // Neither template flag is set; ucm1 and ucm3 start at 1 and ucm2 and ucm4 at 0.
-            tpl_H = 0; tpl_I = 0; ucm1 = 1; ucm2 = 0; ucm3 = 1; ucm4 = 0;
+            // Neither template flag is set; d0 and s are given as ratios (byD0Ratio and bySRatio
+            // 1, byD0mm and bySmm 0).
+            tpl_H = 0; tpl_I = 0; byD0Ratio = 1; byD0mm = 0; bySRatio = 1; bySmm = 0;
             // Selects the item at position 10 of CLength, so the list must hold at least eleven
             // items.
             CLength.SelectedValue = CLength.Items.GetItemAt(10);

@@ -325,14 +325,14 @@ namespace Cellular_Beam {
                 this.vdbI,
                 this.tpl_I,
                 this.tpl_H,
-                this.usr1,
-                this.usr2,
-                this.usr3,
-                this.usr4,
-                this.ucm1,
-                this.ucm2,
-                this.ucm3,
-                this.ucm4,
+                this.userD0Ratio,
+                this.userSRatio,
+                this.userD0mm,
+                this.userSmm,
+                this.byD0Ratio,
+                this.byD0mm,
+                this.bySRatio,
+                this.bySmm,
                 this.tpl_H_check,
                 this.tpl_I_check,
                 this.ValueDB,
@@ -359,19 +359,19 @@ namespace Cellular_Beam {
                     }
                 }
             }
-            this.vdb = use.Value;
-            this.vdbI = use.Value1;
+            this.vdb = use.SectionH;
+            this.vdbI = use.SectionI;
             this.tpl_I = use.tplI;
             this.tpl_H = use.tplH;
             // User-defined dimensions are stored rounded to two decimals.
-            this.usr1 = Math.Round(use.userdefine1, 2);
-            this.usr2 = Math.Round(use.userdefine2, 2);
-            this.usr3 = Math.Round(use.userdefine3, 2);
-            this.usr4 = Math.Round(use.userdefine4, 2);
-            this.ucm1 = use.uc1;
-            this.ucm2 = use.uc2;
-            this.ucm3 = use.uc3;
-            this.ucm4 = use.uc4;
+            this.userD0Ratio = Math.Round(use.D0Ratio, 2);
+            this.userSRatio = Math.Round(use.SRatio, 2);
+            this.userD0mm = Math.Round(use.D0mm, 2);
+            this.userSmm = Math.Round(use.Smm, 2);
+            this.byD0Ratio = use.ByD0Ratio;
+            this.byD0mm = use.ByD0mm;
+            this.bySRatio = use.BySRatio;
+            this.bySmm = use.BySmm;
             this.index_H = use.indxH;
             this.index_I = use.indxI;
             sectioncount = 0;

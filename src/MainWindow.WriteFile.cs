@@ -37,8 +37,9 @@ namespace Cellular_Beam
 			// the file follows the machine's regional settings.
 			String text = "";
 			// RSection1 chooses the section source: "advisor" rows hold only the computed section
-			// values, while "userdefine" rows also carry the template tag, its value and
-			// usr1..usr4 / ucm1..ucm4 before those same values.
+			// values, while "userdefine" rows also carry the template tag, its value, the four
+			// opening entries (userD0Ratio to userSmm) and their four flags (byD0Ratio to bySmm)
+			// before those same values.
 			if (RSection1.IsChecked == true)
 			{
 				// RLoad1 chooses the loading mode. "mv" rows store CLength, KDB and ch_mv; "load"
@@ -142,10 +143,10 @@ namespace Cellular_Beam
 					{
 						if (KDB == 0)
 							text = typeanalysis.ToString() + "#" + lm.ToString() +
-							"#" + steelgrade.ToString() + "#userdefine#tpl_H#" + vdb + "#" + usr1.ToString() +
-							"#" + usr2.ToString() + "#" + usr3.ToString() + "#" +
-							usr4.ToString() + "#" + ucm1.ToString() + "#" + ucm2.ToString() +
-							"#" + ucm3.ToString() + "#" + ucm4.ToString() + "#" + dmm +
+							"#" + steelgrade.ToString() + "#userdefine#tpl_H#" + vdb + "#" + userD0Ratio.ToString() +
+							"#" + userSRatio.ToString() + "#" + userD0mm.ToString() + "#" +
+							userSmm.ToString() + "#" + byD0Ratio.ToString() + "#" + byD0mm.ToString() +
+							"#" + bySRatio.ToString() + "#" + bySmm.ToString() + "#" + dmm +
 							"#" + bfmm + "#" + twmm + "#" + tfmm + "#" + rmm + "#" + rxcm +
 							"#" + rycm + "#" + acm2 + "#" + ixcm4 + "#" + iycm4 + "#" +
 							weight + "#" + d0mm + "#" + smm + "#" + ratiod0dmm + "#" + ratiosd0 +
@@ -157,10 +158,10 @@ namespace Cellular_Beam
 						else
 						{
 							text = typeanalysis.ToString() + "#" + lm.ToString() +
-							"#" + steelgrade.ToString() + "#userdefine#tpl_H#" + vdb + "#" + usr1.ToString() +
-							"#" + usr2.ToString() + "#" + usr3.ToString() + "#" +
-							usr4.ToString() + "#" + ucm1.ToString() + "#" + ucm2.ToString() +
-							"#" + ucm3.ToString() + "#" + ucm4.ToString() + "#" + dmm +
+							"#" + steelgrade.ToString() + "#userdefine#tpl_H#" + vdb + "#" + userD0Ratio.ToString() +
+							"#" + userSRatio.ToString() + "#" + userD0mm.ToString() + "#" +
+							userSmm.ToString() + "#" + byD0Ratio.ToString() + "#" + byD0mm.ToString() +
+							"#" + bySRatio.ToString() + "#" + bySmm.ToString() + "#" + dmm +
 							"#" + bfmm + "#" + twmm + "#" + tfmm + "#" + rmm + "#" + rxcm +
 							"#" + rycm + "#" + acm2 + "#" + ixcm4 + "#" + iycm4 + "#" +
 							weight + "#" + d0mm + "#" + smm + "#" + ratiod0dmm + "#" + ratiosd0 +
@@ -183,10 +184,10 @@ namespace Cellular_Beam
 					{
 						if (KDB == 0)
 							text = typeanalysis.ToString() + "#" + lm.ToString() +
-							"#" + steelgrade.ToString() + "#userdefine#tpl_I#" + vdbI + "#" + usr1.ToString() +
-							"#" + usr2.ToString() + "#" + usr3.ToString() + "#" +
-							usr4.ToString() + "#" + ucm1.ToString() + "#" + ucm2.ToString() +
-							"#" + ucm3.ToString() + "#" + ucm4.ToString() + "#" + dmm +
+							"#" + steelgrade.ToString() + "#userdefine#tpl_I#" + vdbI + "#" + userD0Ratio.ToString() +
+							"#" + userSRatio.ToString() + "#" + userD0mm.ToString() + "#" +
+							userSmm.ToString() + "#" + byD0Ratio.ToString() + "#" + byD0mm.ToString() +
+							"#" + bySRatio.ToString() + "#" + bySmm.ToString() + "#" + dmm +
 							"#" + bfmm + "#" + twmm + "#" + tfmm + "#" + rmm + "#" + rxcm +
 							"#" + rycm + "#" + acm2 + "#" + ixcm4 + "#" + iycm4 + "#" +
 							weight + "#" + d0mm + "#" + smm + "#" + ratiod0dmm + "#" + ratiosd0 +
@@ -198,10 +199,10 @@ namespace Cellular_Beam
 						else
 						{
 							text = typeanalysis.ToString() + "#" + lm.ToString() +
-							"#" + steelgrade.ToString() + "#userdefine#tpl_I#" + vdbI + "#" + usr1.ToString() +
-							"#" + usr2.ToString() + "#" + usr3.ToString() + "#" +
-							usr4.ToString() + "#" + ucm1.ToString() + "#" + ucm2.ToString() +
-							"#" + ucm3.ToString() + "#" + ucm4.ToString() + "#" + dmm +
+							"#" + steelgrade.ToString() + "#userdefine#tpl_I#" + vdbI + "#" + userD0Ratio.ToString() +
+							"#" + userSRatio.ToString() + "#" + userD0mm.ToString() + "#" +
+							userSmm.ToString() + "#" + byD0Ratio.ToString() + "#" + byD0mm.ToString() +
+							"#" + bySRatio.ToString() + "#" + bySmm.ToString() + "#" + dmm +
 							"#" + bfmm + "#" + twmm + "#" + tfmm + "#" + rmm + "#" + rxcm +
 							"#" + rycm + "#" + acm2 + "#" + ixcm4 + "#" + iycm4 + "#" +
 							weight + "#" + d0mm + "#" + smm + "#" + ratiod0dmm + "#" + ratiosd0 +
@@ -228,10 +229,10 @@ namespace Cellular_Beam
 					{
 						if (k == 0)
 							text = typeanalysis.ToString() + "#" + lm.ToString() +
-							"#" + steelgrade.ToString() + "#userdefine#tpl_H#" + vdb + "#" + usr1.ToString() +
-							"#" + usr2.ToString() + "#" + usr3.ToString() + "#" +
-							usr4.ToString() + "#" + ucm1.ToString() + "#" + ucm2.ToString() +
-							"#" + ucm3.ToString() + "#" + ucm4.ToString() + "#" + dmm +
+							"#" + steelgrade.ToString() + "#userdefine#tpl_H#" + vdb + "#" + userD0Ratio.ToString() +
+							"#" + userSRatio.ToString() + "#" + userD0mm.ToString() + "#" +
+							userSmm.ToString() + "#" + byD0Ratio.ToString() + "#" + byD0mm.ToString() +
+							"#" + bySRatio.ToString() + "#" + bySmm.ToString() + "#" + dmm +
 							"#" + bfmm + "#" + twmm + "#" + tfmm + "#" + rmm + "#" + rxcm +
 							"#" + rycm + "#" + acm2 + "#" + ixcm4 + "#" + iycm4 + "#" +
 							weight + "#" + d0mm + "#" + smm + "#" + ratiod0dmm + "#" + ratiosd0 +
@@ -246,10 +247,10 @@ namespace Cellular_Beam
 						else
 						{
 							text = typeanalysis.ToString() + "#" + lm.ToString() +
-							"#" + steelgrade.ToString() + "#userdefine#tpl_H#" + vdb + "#" + usr1.ToString() +
-							"#" + usr2.ToString() + "#" + usr3.ToString() + "#" +
-							usr4.ToString() + "#" + ucm1.ToString() + "#" + ucm2.ToString() +
-							"#" + ucm3.ToString() + "#" + ucm4.ToString() + "#" + dmm +
+							"#" + steelgrade.ToString() + "#userdefine#tpl_H#" + vdb + "#" + userD0Ratio.ToString() +
+							"#" + userSRatio.ToString() + "#" + userD0mm.ToString() + "#" +
+							userSmm.ToString() + "#" + byD0Ratio.ToString() + "#" + byD0mm.ToString() +
+							"#" + bySRatio.ToString() + "#" + bySmm.ToString() + "#" + dmm +
 							"#" + bfmm + "#" + twmm + "#" + tfmm + "#" + rmm + "#" + rxcm +
 							"#" + rycm + "#" + acm2 + "#" + ixcm4 + "#" + iycm4 + "#" +
 							weight + "#" + d0mm + "#" + smm + "#" + ratiod0dmm + "#" + ratiosd0 +
@@ -275,10 +276,10 @@ namespace Cellular_Beam
 					{
 						if (k == 0)
 							text = typeanalysis.ToString() + "#" + lm.ToString() +
-							"#" + steelgrade.ToString() + "#userdefine#tpl_I#" + vdbI + "#" + usr1.ToString() +
-							"#" + usr2.ToString() + "#" + usr3.ToString() + "#" +
-							usr4.ToString() + "#" + ucm1.ToString() + "#" + ucm2.ToString() +
-							"#" + ucm3.ToString() + "#" + ucm4.ToString() + "#" + dmm +
+							"#" + steelgrade.ToString() + "#userdefine#tpl_I#" + vdbI + "#" + userD0Ratio.ToString() +
+							"#" + userSRatio.ToString() + "#" + userD0mm.ToString() + "#" +
+							userSmm.ToString() + "#" + byD0Ratio.ToString() + "#" + byD0mm.ToString() +
+							"#" + bySRatio.ToString() + "#" + bySmm.ToString() + "#" + dmm +
 							"#" + bfmm + "#" + twmm + "#" + tfmm + "#" + rmm + "#" + rxcm +
 							"#" + rycm + "#" + acm2 + "#" + ixcm4 + "#" + iycm4 + "#" +
 							weight + "#" + d0mm + "#" + smm + "#" + ratiod0dmm + "#" + ratiosd0 +
@@ -293,10 +294,10 @@ namespace Cellular_Beam
 						else
 						{
 							text = typeanalysis.ToString() + "#" + lm.ToString() +
-							"#" + steelgrade.ToString() + "#userdefine#tpl_I#" + vdbI + "#" + usr1.ToString() +
-							"#" + usr2.ToString() + "#" + usr3.ToString() + "#" +
-							usr4.ToString() + "#" + ucm1.ToString() + "#" + ucm2.ToString() +
-							"#" + ucm3.ToString() + "#" + ucm4.ToString() + "#" + dmm +
+							"#" + steelgrade.ToString() + "#userdefine#tpl_I#" + vdbI + "#" + userD0Ratio.ToString() +
+							"#" + userSRatio.ToString() + "#" + userD0mm.ToString() + "#" +
+							userSmm.ToString() + "#" + byD0Ratio.ToString() + "#" + byD0mm.ToString() +
+							"#" + bySRatio.ToString() + "#" + bySmm.ToString() + "#" + dmm +
 							"#" + bfmm + "#" + twmm + "#" + tfmm + "#" + rmm + "#" + rxcm +
 							"#" + rycm + "#" + acm2 + "#" + ixcm4 + "#" + iycm4 + "#" +
 							weight + "#" + d0mm + "#" + smm + "#" + ratiod0dmm + "#" + ratiosd0 +

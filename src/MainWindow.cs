@@ -46,10 +46,10 @@ namespace Cellular_Beam
         string vdbI = "";
         int typeanalysis = 2;
         int ch_mv = 0;
-        int ucm1;
-        int ucm2;
-        int ucm3;
-        int ucm4;
+        int byD0Ratio;
+        int byD0mm;
+        int bySRatio;
+        int bySmm;
         int[] whole = new int[200];//ตำแหน่ง ว่าเป็นหลุมเดี่ยว หรือหลุมควบ
         int[] checklocation1 = new int[200];//อยู่ในช่วงแรก
         int[] checklocation2 = new int[200];//อยู่ในช่วงสอง
@@ -70,10 +70,10 @@ namespace Cellular_Beam
         double[] Mode =new double[200];//moment ต่อหนึ่งหลุม
         double[] Momentmax = new double[200];//modeมากที่สุดของหลุมหนึ่งที่รับร่วมกับ shear ได้
         double[] Shearmax = new double[200];//shear ที่พอรับได้ของหลุมหนึ่ง
-        double usr1 = 0;
-        double usr2 = 0;
-        double usr3 = 0;
-        double usr4 = 0;
+        double userD0Ratio = 0;
+        double userSRatio = 0;
+        double userD0mm = 0;
+        double userSmm = 0;
 
         double[] DLp = new double[200];//ค่าแรง DL ของหลุมเดี่ยว
         double[] llp = new double[200];//ค่าแรง LL ของหลุมเดี่ยว

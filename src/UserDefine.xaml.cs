@@ -20,18 +20,18 @@ namespace Cellular_Beam
         /// Iy, rx, ry, Zx, Zy), slot 13 d0 in mm and slot 14 s in mm.
         /// </summary>
         public double[] ValueOnDB { get; set; }
-        public string Value { get; set; }
-        public string Value1 { get; set; }
+        public string SectionH { get; set; }
+        public string SectionI { get; set; }
         public int tplI { get; set; }
         public int tplH { get; set; }
-        public double userdefine1 { get; set; }
-        public double userdefine2 { get; set; }
-        public double userdefine3 { get; set; }
-        public double userdefine4 { get; set; }
-        public int uc1 { get; set; }
-        public int uc2 { get; set; }
-        public int uc3 { get; set; }
-        public int uc4 { get; set; }
+        public double D0Ratio { get; set; }
+        public double SRatio { get; set; }
+        public double D0mm { get; set; }
+        public double Smm { get; set; }
+        public int ByD0Ratio { get; set; }
+        public int ByD0mm { get; set; }
+        public int BySRatio { get; set; }
+        public int BySmm { get; set; }
         public int indxH { get; set; }
         public int indxI { get; set; }
         #endregion
@@ -39,25 +39,27 @@ namespace Cellular_Beam
         #region CONTRUCTURE
         /// <summary>
         /// Every output starts as the value passed in, so Cancel hands the previous section back
-        /// unchanged. userdefine1 is d0/d and userdefine3 d0 in mm (uc1 or uc2 is 1 for the one
-        /// typed); userdefine2 is s/d0 and userdefine4 s in mm (uc3 or uc4).
+        /// unchanged. Of ByD0Ratio and ByD0mm, and of BySRatio and BySmm, the one for the entry
+        /// typed is 1.
         /// </summary>
-        public UserDefine(string vdb, string vdbI, int tpl_I, int tpl_H, double usr1, double usr2, double usr3, double usr4,
-            int ucm1, int ucm2, int ucm3, int ucm4, int tpl_H_check, int tpl_I_check, double[] ValueDB, int index_H, int index_I)
+        public UserDefine(string vdb, string vdbI, int tpl_I, int tpl_H,
+            double userD0Ratio, double userSRatio, double userD0mm, double userSmm,
+            int byD0Ratio, int byD0mm, int bySRatio, int bySmm,
+            int tpl_H_check, int tpl_I_check, double[] ValueDB, int index_H, int index_I)
         {
             InitializeComponent();
-            Value = vdb;
-            Value1 = vdbI;
+            SectionH = vdb;
+            SectionI = vdbI;
             tplI = tpl_I;
             tplH = tpl_H;
-            userdefine1 = usr1;
-            userdefine2 = usr2;
-            userdefine3 = usr3;
-            userdefine4 = usr4;
-            uc1 = ucm1;
-            uc2 = ucm2;
-            uc3 = ucm3;
-            uc4 = ucm4;
+            D0Ratio = userD0Ratio;
+            SRatio = userSRatio;
+            D0mm = userD0mm;
+            Smm = userSmm;
+            ByD0Ratio = byD0Ratio;
+            ByD0mm = byD0mm;
+            BySRatio = bySRatio;
+            BySmm = bySmm;
             ValueOnDB = ValueDB;
             indxH = index_H;
             indxI = index_I;
@@ -76,14 +78,14 @@ namespace Cellular_Beam
             CI.SelectedIndex = index_I;
             RTplI.IsChecked = tpl_I == 1;
             RTplH.IsChecked = tpl_I != 1;
-            TD0Ratio.Text = usr1.ToString();
-            TSRatio.Text = usr2.ToString();
-            TD0mm.Text = usr3.ToString();
-            TSmm.Text = usr4.ToString();
-            RD0mm.IsChecked = ucm2 == 1;
-            RD0Ratio.IsChecked = ucm2 != 1;
-            RSmm.IsChecked = ucm4 == 1;
-            RSRatio.IsChecked = ucm4 != 1;
+            TD0Ratio.Text = userD0Ratio.ToString();
+            TSRatio.Text = userSRatio.ToString();
+            TD0mm.Text = userD0mm.ToString();
+            TSmm.Text = userSmm.ToString();
+            RD0mm.IsChecked = byD0mm == 1;
+            RD0Ratio.IsChecked = byD0mm != 1;
+            RSmm.IsChecked = bySmm == 1;
+            RSRatio.IsChecked = bySmm != 1;
         }
         #endregion
 
@@ -136,25 +138,25 @@ namespace Cellular_Beam
             values[13] = d0mm;
             values[14] = smm;
             ValueOnDB = values;
-            userdefine1 = d0mm / values[1];
-            userdefine2 = smm / d0mm;
-            userdefine3 = d0mm;
-            userdefine4 = smm;
-            uc1 = RD0Ratio.IsChecked == true ? 1 : 0;
-            uc2 = 1 - uc1;
-            uc3 = RSRatio.IsChecked == true ? 1 : 0;
-            uc4 = 1 - uc3;
+            D0Ratio = d0mm / values[1];
+            SRatio = smm / d0mm;
+            D0mm = d0mm;
+            Smm = smm;
+            ByD0Ratio = RD0Ratio.IsChecked == true ? 1 : 0;
+            ByD0mm = 1 - ByD0Ratio;
+            BySRatio = RSRatio.IsChecked == true ? 1 : 0;
+            BySmm = 1 - BySRatio;
             if (RTplH.IsChecked == true)
             {
                 tplH = 1;
                 tplI = 0;
-                Value = row[1].ToString();
+                SectionH = row[1].ToString();
             }
             else
             {
                 tplH = 0;
                 tplI = 1;
-                Value1 = row[1].ToString();
+                SectionI = row[1].ToString();
             }
             indxH = CH.SelectedIndex;
             indxI = CI.SelectedIndex;
